@@ -27,8 +27,8 @@ namespace BRIVIMEX.ES.SWAT
         {
             // Only the drive root is kept, and it ends in a separator. If Program Files is
             // C:\Program Files, the base becomes C:\ plus the company name, not a folder inside
-            // Program Files.
-            baseFolder = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles));
+            // Program Files. Under Mono, Program Files is empty, so the root is the file system's.
+            baseFolder = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + Path.DirectorySeparatorChar);
             baseFolder += COMPANY_NAME;
             if (!Directory.Exists(baseFolder))
             {

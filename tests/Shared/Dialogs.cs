@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -50,7 +51,8 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     return;
                 }
                 texts.Add((string)f.GetType().GetField("msgbox_text", ANY).GetValue(f));
-                Button button = f.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == answer);
+                // Mono's message box buttons are told apart by their English texts.
+                Button button = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == answer.ToString());
                 if (button != null)
                 {
                     button.PerformClick();
@@ -91,7 +93,8 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     }
                     catch (TargetInvocationException ex)
                     {
-                        throw ex.InnerException;
+                        ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                        throw;
                     }
                 }
             }

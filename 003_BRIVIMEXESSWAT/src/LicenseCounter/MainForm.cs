@@ -209,12 +209,13 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 FileStream fs = File.Create(modIniPath);
                 fs.Close();
             }
-            if (this.LInfo[0].LicenseName != string.Empty &&
-                this.LInfo[1].LicenseName != string.Empty &&
-                this.LInfo[2].LicenseName != string.Empty &&
-                this.LInfo[3].LicenseName != string.Empty &&
-                this.LInfo[4].LicenseName != string.Empty &&
-                this.LInfo[5].LicenseName != string.Empty)
+            // No licence kind set (the names are still null when the ini was just created).
+            if (string.IsNullOrEmpty(this.LInfo[0].LicenseName) &&
+                string.IsNullOrEmpty(this.LInfo[1].LicenseName) &&
+                string.IsNullOrEmpty(this.LInfo[2].LicenseName) &&
+                string.IsNullOrEmpty(this.LInfo[3].LicenseName) &&
+                string.IsNullOrEmpty(this.LInfo[4].LicenseName) &&
+                string.IsNullOrEmpty(this.LInfo[5].LicenseName))
             {
                 MessageBox.Show(Properties.Resources.MSG_046, Program.APP_NAME);
                 return;
@@ -454,8 +455,8 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 string strLogLine, lnTmp;
 
                 strLogLine = Hit_List[ix];
-                // The current last entry supplies the closing time. Synthetic entries appended
-                // earlier in this pass also carry that last time, so the value stays the same
+                // The current last entry supplies the closing date and time. Synthetic entries
+                // appended earlier in this pass also carry them, so the value stays the same
                 // across the loop.
                 lnTmp = Hit_List[Hit_List.Count - 1]; // 最終行を取得
 
@@ -479,8 +480,9 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                     {
                         string[] allStrings = strLogLine.Split(',');
                         string[] finalStr = lnTmp.Split(',');
-                        // Only the time field is swapped for the last entry's time. The date field
-                        // stays the OUT's own date.
+                        // The date and time fields are swapped for the last entry's, so the IN
+                        // closes the checkout where the log ends.
+                        strLogLine = strLogLine.Replace(allStrings[0], finalStr[0]);
                         strLogLine = strLogLine.Replace(allStrings[1], finalStr[1]);
                         strLogLine = strLogLine.Replace(OUT, IN);
 
@@ -2766,26 +2768,28 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             GetPrivateProfileString("InputValue", "Ranking", "", sb, (uint)sb.Capacity, iniPath);
             strBuf = sb.ToString();
             numRank.Text = (string.IsNullOrEmpty(strBuf) ? "0" : strBuf);
-            GetPrivateProfileString("InputValue", "Lic_Stand", "", sb, (uint)sb.Capacity, iniPath);
+            GetPrivateProfileString("InputValue", "Lic_LicenseName_1", "", sb, (uint)sb.Capacity, iniPath);
             strBuf = sb.ToString();
             // Kind 1 falls back to 1 when its value is empty or 0, which matches the control's
             // minimum of 1.
             numLicName_1.Text = (string.IsNullOrEmpty(strBuf) || strBuf.Equals("0") ? "1" : strBuf);
-            GetPrivateProfileString("InputValue", "Lic_Pro", "", sb, (uint)sb.Capacity, iniPath);
+            GetPrivateProfileString("InputValue", "Lic_LicenseName_2", "", sb, (uint)sb.Capacity, iniPath);
             strBuf = sb.ToString();
-            numLicName_2.Text = (string.IsNullOrEmpty(strBuf) ? "0" : strBuf);
-            GetPrivateProfileString("InputValue", "Lic_Prem", "", sb, (uint)sb.Capacity, iniPath);
+            // Kinds 2-6 are set through Value: under Mono the first Text set on a NumericUpDown
+            // still at its initial 0 is not taken into Value.
+            numLicName_2.Value = decimal.Parse(string.IsNullOrEmpty(strBuf) ? "0" : strBuf);
+            GetPrivateProfileString("InputValue", "Lic_LicenseName_3", "", sb, (uint)sb.Capacity, iniPath);
             strBuf = sb.ToString();
-            numLicName_3.Text = (string.IsNullOrEmpty(strBuf) ? "0" : strBuf);
-            GetPrivateProfileString("InputValue", "Lic_SimPro", "", sb, (uint)sb.Capacity, iniPath);
+            numLicName_3.Value = decimal.Parse(string.IsNullOrEmpty(strBuf) ? "0" : strBuf);
+            GetPrivateProfileString("InputValue", "Lic_LicenseName_4", "", sb, (uint)sb.Capacity, iniPath);
             strBuf = sb.ToString();
-            numLicName_4.Text = (string.IsNullOrEmpty(strBuf) ? "0" : strBuf);
-            GetPrivateProfileString("InputValue", "Lic_SimPrem", "", sb, (uint)sb.Capacity, iniPath);
+            numLicName_4.Value = decimal.Parse(string.IsNullOrEmpty(strBuf) ? "0" : strBuf);
+            GetPrivateProfileString("InputValue", "Lic_LicenseName_5", "", sb, (uint)sb.Capacity, iniPath);
             strBuf = sb.ToString();
-            numLicName_5.Text = (string.IsNullOrEmpty(strBuf) ? "0" : strBuf);
-            GetPrivateProfileString("InputValue", "Lic_FlowSim", "", sb, (uint)sb.Capacity, iniPath);
+            numLicName_5.Value = decimal.Parse(string.IsNullOrEmpty(strBuf) ? "0" : strBuf);
+            GetPrivateProfileString("InputValue", "Lic_LicenseName_6", "", sb, (uint)sb.Capacity, iniPath);
             strBuf = sb.ToString();
-            numLicName_6.Text = (string.IsNullOrEmpty(strBuf) ? "0" : strBuf);
+            numLicName_6.Value = decimal.Parse(string.IsNullOrEmpty(strBuf) ? "0" : strBuf);
         }
 
         /// <summary>INIファイルからライセンス情報の読込みを行う。</summary>

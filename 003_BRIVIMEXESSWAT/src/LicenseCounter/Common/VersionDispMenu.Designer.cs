@@ -94,11 +94,11 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter.Common
 
         #endregion
 
-        internal System.Windows.Forms.Label lblProductName;
-        internal System.Windows.Forms.Label lblVersionCaption;
-        internal System.Windows.Forms.Label lblVersion;
-        internal System.Windows.Forms.Label lblPeriodCaption;
-        internal System.Windows.Forms.Label lblPeriod;
-        internal System.Windows.Forms.Button btnOK;
+        private System.Windows.Forms.Label lblProductName;
+        private System.Windows.Forms.Label lblVersionCaption;
+        private System.Windows.Forms.Label lblVersion;
+        private System.Windows.Forms.Label lblPeriodCaption;
+        private System.Windows.Forms.Label lblPeriod;
+        private System.Windows.Forms.Button btnOK;
     }
 }

@@ -23,7 +23,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter.Common
         /// <summary>
         /// "開始日 - 終了日"。両方とも空 (未認証) のときは空文字列。
         /// </summary>
-        internal static string GetPeriodText(string licensedFrom, string licensedTo)
+        private static string GetPeriodText(string licensedFrom, string licensedTo)
         {
             if (string.IsNullOrEmpty(licensedFrom) && string.IsNullOrEmpty(licensedTo))
             {

@@ -83,9 +83,9 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter.Common
 
         #endregion
 
-        protected internal System.Windows.Forms.Label lblMessage;
-        protected internal System.Windows.Forms.ComboBox cmbLanguage;
-        protected internal System.Windows.Forms.Button btnOK;
-        protected internal System.Windows.Forms.Button btnCancel;
+        protected System.Windows.Forms.Label lblMessage;
+        protected System.Windows.Forms.ComboBox cmbLanguage;
+        protected System.Windows.Forms.Button btnOK;
+        protected System.Windows.Forms.Button btnCancel;
     }
 }

@@ -1104,7 +1104,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             xlsWorkSheet = (Excel.Worksheet)xlsWorkbook.ActiveSheet;
             string sheetName5 = Properties.Resources.sheetName5;
             xlsWorkSheet.Name = sheetName5;
-            int writeRow5 = 0, wCount = 0;
+            int writeRow5 = -2, wCount = 0;
             if(CategoryType.Equals("SW", StringComparison.CurrentCultureIgnoreCase))
             {
                 // Solid Works

@@ -71,11 +71,9 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                                 }
                                 else
                                 {
-                                    // This compares the whole stored entry, which starts with the
-                                    // timestamp, against tmpStr, which has no timestamp, so the
-                                    // two are never equal and every matching denial is added,
-                                    // repeats included.
-                                    if (listDates[listDates.Count - 1] != tmpStr)
+                                    // An exact repeat of the entry before, timestamp included,
+                                    // is left out.
+                                    if (listDates[listDates.Count - 1] != TimeStampTmp + "," + tmpStr)
                                     {
                                         listDates.Add(TimeStampTmp + "," + tmpStr);
                                     }

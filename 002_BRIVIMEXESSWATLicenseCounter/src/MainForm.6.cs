@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
+using BRIVIMEX.ES.SWAT.LicenseCounter.Common;
 using xcel = Microsoft.Office.Interop.Excel;
 
 namespace BRIVIMEX.ES.SWAT.LicenseCounter
@@ -449,75 +450,77 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             // A missing rank or licence count becomes "0". For licence counts, zero means the
             // matching column is later removed from the report.
             this.numRank.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            // The counts are set through Value: under Mono the first Text set on a NumericUpDown
+            // still at its initial 0 is not taken into Value.
             GetPrivateProfileString("InputValue", "Lic_Stand", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicSt.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicSt.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_Pro", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicPro.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicPro.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_Prem", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicPrm.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicPrm.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_PremWithSimPro", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicPrmWithSimPro.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicPrmWithSimPro.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_PremWithSimPrem", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicPrmWithSimPrm.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicPrmWithSimPrm.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_PDMStdCE", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicPDMStdCE.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicPDMStdCE.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_PDMStdCB", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicPDMStdCB.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicPDMStdCB.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_PDMStdVW", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicPDMStdVW.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicPDMStdVW.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_PDMProCE", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicPDMProCE.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicPDMProCE.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_PDMProCEAW", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicPDMProCEW.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicPDMProCEW.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_PDMProCB", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicPDMProCB.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicPDMProCB.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_PDMProCBAW", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicPDMProCBW.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicPDMProCBW.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_PDMProVW", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicPDMProVW.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicPDMProVW.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_Comp", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicCOMP.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicCOMP.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_CompChk", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicCOMPCK.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicCOMPCK.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_CompPathPla", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicCOMPPT.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicCOMPPT.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_CompPyPro", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicCOMPPY.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicCOMPPY.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_CompSync", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicCOMPSY.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicCOMPSY.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_CompEPSync", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicCOMPEPSY.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicCOMPEPSY.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_SimStd", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicSimStd.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicSimStd.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_SimPro", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicSimPro.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicSimPro.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_SimPrem", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicSimPrm.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicSimPrm.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
             GetPrivateProfileString("InputValue", "Lic_FlowSim", "", sbInfo, (uint)sbInfo.Capacity, iniPath);
             sValue = sbInfo.ToString();
-            this.numLicSimFlw.Text = string.IsNullOrEmpty(sValue) ? "0" : sValue;
+            this.numLicSimFlw.Value = decimal.Parse(string.IsNullOrEmpty(sValue) ? "0" : sValue);
         }
         /// <summary>
         /// Parses a saved date under the current culture. An empty or unparseable value gives
@@ -714,12 +717,10 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         /// </summary>
         private int WriteRank(ref xcel.Worksheet sheet, string[,] LicList, int nRow, string Name)
         {
-            // Any block after the first starts two rows further down, which leaves a gap between
-            // blocks.
-            if (nRow != 0)
-            {
-                nRow += 2;
-            }
+            // Every block starts two rows below the row it is given, which leaves a gap between
+            // blocks; the caller starts at -2, so the first header is row 1 and a later block
+            // never overwrites an empty first one.
+            nRow += 2;
 
             int i = 0;
             // Sets how many entries are listed individually. Entries beyond this are grouped into

@@ -526,8 +526,8 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             //OUT->INにしてみたに足りないのをつける。
             for (int i = 0; i < outlist.Count; i++)
             {
-                // Any OUT that still has no later IN is closed with the time field of the final
-                // entry, so every checkout has an end time.
+                // Any OUT that still has no later IN is closed with the date and time fields of
+                // the final entry, so every checkout has an end time.
                 string line = string.Empty;
                 string sWord = string.Empty;
                 string lastline = string.Empty;
@@ -553,8 +553,9 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                     {
                         string[] word = line.Split(',');
                         string[] lastword = lastline.Split(',');
-                        // Replace changes every occurrence of the OUT line's time text, not only
-                        // the time field.
+                        // Replace changes every occurrence of the OUT line's date and time texts,
+                        // not only the two fields.
+                        line = line.Replace(word[0], lastword[0]);
                         line = line.Replace(word[1], lastword[1]);
                         line = line.Replace(OUT, IN);
                         outlist.Add(line);
@@ -785,11 +786,11 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             // ライセンス情報取得
             bool flg = false;
             string selineence = string.Empty;
-            // The first list entry found anywhere in the line wins, so list order decides which
-            // feature name is recorded.
+            // The feature is the one the line quotes, so a longer name is not taken for a
+            // shorter one it starts with.
             foreach (string s in this.licenseList)
             {
-                if (line.Contains(s))
+                if (line.Contains("\"" + s + "\""))
                 {
                     selineence = s;
                     sbresultString.Append(s + ",");

@@ -14,12 +14,14 @@ namespace BRIVIMEX.ES.SWAT
         private const string COMMAND_NAME1 = "ConditionalSuppress";
         private const string COMMAND_NAME2 = "CreateTechnicalDocument";
         private const string COMMAND_NAME3 = "LicenseCounterforFNL";
+        private const string COMMAND_NAME4 = "LicenseCounter";
 
         public enum SWATCommand
         {
             ConditionalSuppress,
             CreateTechnicalDocument,
             LicenseCounterforFNL,
+            LicenseCounter,
         }
 
         private string baseFolder;
@@ -44,7 +46,7 @@ namespace BRIVIMEX.ES.SWAT
         //コマンド毎のフォルダを作成する
         public string CreateCommandFolder(SWATCommand commnad)
         {
-            // An enum value outside the three cases leaves this empty, so the app folder itself is
+            // An enum value outside the cases leaves this empty, so the app folder itself is
             // returned with a trailing backslash.
             string commandFolder = "";
             switch (commnad)
@@ -57,6 +59,9 @@ namespace BRIVIMEX.ES.SWAT
                     break;
                 case SWATCommand.LicenseCounterforFNL:
                     commandFolder = COMMAND_NAME3;
+                    break;
+                case SWATCommand.LicenseCounter:
+                    commandFolder = COMMAND_NAME4;
                     break;
             }
             commandFolder = baseFolder + @"\" + commandFolder;

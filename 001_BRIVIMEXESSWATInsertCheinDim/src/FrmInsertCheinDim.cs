@@ -58,6 +58,9 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
 
         private bool restoreIsCenter;
 
+        // 寸法値入力ダイアログ表示のユーザー設定（選択開始時に保存し、終了時に戻す）
+        private bool restoreInputDialogEnable;
+
         /// <summary>
         /// The user's filter list and whether filtering was on, captured by SetSelectionFilters and
         /// put back by UnsetSelectionFilters.
@@ -143,6 +146,42 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
         /// </summary>
         private List<DimensionInfo> dimensionInfos
             = new List<DimensionInfo>();
+        #endregion
+
+        #region コンストラクタ
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        /// <param name="_swApp">SolidWorksアプリケーション</param>
+        /// <param name="_iconPath">アイコン画像のパス</param>
+        public FrmInsertCheinDim(SldWorks.SldWorks _swApp, string _iconPath)
+        {
+            InitializeComponent();
+
+            swApp = _swApp;
+            iconPath = _iconPath;
+
+            // 開いている図面とその選択管理オブジェクト
+            swModel = (SldWorks.ModelDoc2)swApp.ActiveDoc;
+            swDraw = (SldWorks.DrawingDoc)swModel;
+            swSelMgr = (SldWorks.SelectionMgr)swModel.SelectionManager;
+
+            // 本コマンドで選択できる図面要素（GetCoordinatesSwObject が扱う種類）
+            selectionFilters = new int[] {
+                (int)SwConst.swSelectType_e.swSelEDGES,
+                (int)SwConst.swSelectType_e.swSelVERTICES,
+                (int)SwConst.swSelectType_e.swSelCENTERMARKSYMS,
+                (int)SwConst.swSelectType_e.swSelSILHOUETTES,
+                (int)SwConst.swSelectType_e.swSelSKETCHSEGS,
+                (int)SwConst.swSelectType_e.swSelSKETCHPOINTS };
+            selectionFiltersNothing = new int[0];
+
+            // 戻す寸法がまだ無い
+            btn1Back.Enabled = false;
+
+            // 図面が閉じられたらフォームも閉じる
+            swDraw.DestroyNotify += new SldWorks.DDrawingDocEvents_DestroyNotifyEventHandler(swDraw_DestroyNotify);
+        }
         #endregion
 
         #region イベントハンドラ
@@ -236,6 +275,18 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
                 return new double[] { 0, 0 };
         }
         #endregion GetViewPosition
+
+        #region GetSheetScale
+        /// <summary>
+        /// 現在のシートのスケール（スケールの1番目の値 / 2番目の値）を返します。
+        /// </summary>
+        /// <returns>シートスケール</returns>
+        private double GetSheetScale()
+        {
+            double[] properties = (double[])swDraw.GetCurrentSheet().GetProperties2();
+            return properties[2] / properties[3];
+        }
+        #endregion GetSheetScale
         #endregion GetCoordinatesSwObject
 
         /// <summary>
@@ -408,6 +459,52 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
         }
         #endregion
 
+        #region 選択開始、終了
+        /// <summary>
+        /// 寸法元の選択を開始する。
+        /// ユーザーの設定（寸法文字センタリング、入力ダイアログ、選択フィルタ）を保存して本コマンドの設定にし、
+        /// 選択を解除してから図面の選択通知を受け取る。
+        /// </summary>
+        private void BeginChoice()
+        {
+            restoreIsCenter = GetCenterTextFlag();
+            restoreInputDialogEnable = GetInputDialogEnable();
+
+            SetCenterText(true);
+            SetInputDialogEnable(false);
+            SetSelectionFilters();
+
+            DeSelectAllObject();
+
+            // 新しい連寸を始める
+            dimensionInfos.Clear();
+            btn1Back.Enabled = false;
+
+            swDraw.NewSelectionNotify += new SldWorks.DDrawingDocEvents_NewSelectionNotifyEventHandler(swDraw_NewSelectionNotify);
+
+            isChoicing = true;
+            btnChoice.Text = Resources.BTN_CHOICE_END;
+        }
+
+        /// <summary>
+        /// 寸法元の選択を終了する。
+        /// 選択通知の受け取りをやめ、挿入した寸法を整列し、BeginChoice で保存したユーザーの設定に戻す。
+        /// </summary>
+        private void FinishChoice()
+        {
+            swDraw.NewSelectionNotify -= new SldWorks.DDrawingDocEvents_NewSelectionNotifyEventHandler(swDraw_NewSelectionNotify);
+
+            AlignmentDimension();
+
+            SetCenterText(restoreIsCenter);
+            SetInputDialogEnable(restoreInputDialogEnable);
+            UnsetSelectionFilters();
+
+            isChoicing = false;
+            btnChoice.Text = Resources.BTN_CHOICE_START;
+        }
+        #endregion
+
         #endregion
 
         #region イベントハンドラ
@@ -421,6 +518,72 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
             // Closing the form on document teardown keeps it from working on a closed drawing.
             this.Close();
             return 0;
+        }
+
+        /// <summary>
+        /// 図面要素選択Event
+        /// 最初の選択は連寸の起点として記録し、以降の選択ごとに直前の選択からこの選択まで
+        /// 水平または垂直の寸法を挿入する。
+        /// </summary>
+        private int swDraw_NewSelectionNotify()
+        {
+            int selectMark = (-1);
+            int index = swSelMgr.GetSelectedObjectCount2(selectMark);
+            if (index < 1)
+            {
+                return 0;
+            }
+
+            object swObject = swSelMgr.GetSelectedObject6(index, selectMark);
+            int objectType = swSelMgr.GetSelectedObjectType3(index, selectMark);
+            double[] coordinates = GetCoordinatesSwObject(index, selectMark, objectType);
+
+            SldWorks.DisplayDimension swDisplayDimension = null;
+            if (dimensionInfos.Count > 0)
+            {
+                // 直前の選択とこの選択の2つが選択されている状態で寸法を挿入する。
+                // 寸法文字は2点の間、図面要素から少し離した位置に置く。
+                double[] before = dimensionInfos[dimensionInfos.Count - 1].Coordinates;
+                if (rdoVirticalDimension.Checked)
+                {
+                    swDisplayDimension = swModel.AddVerticalDimension2(
+                        Math.Max(before[(int)Axis.X], coordinates[(int)Axis.X]) + 0.01,
+                        (before[(int)Axis.Y] + coordinates[(int)Axis.Y]) / 2, 0);
+                }
+                else
+                {
+                    swDisplayDimension = swModel.AddHorizontalDimension2(
+                        (before[(int)Axis.X] + coordinates[(int)Axis.X]) / 2,
+                        Math.Max(before[(int)Axis.Y], coordinates[(int)Axis.Y]) + 0.01, 0);
+                }
+                if (swDisplayDimension == null)
+                {
+                    return 0;
+                }
+
+                // 直前の選択を解除し、この選択を次の寸法の起点として残す
+                swSelMgr.DeSelect2(index - 1, selectMark);
+            }
+
+            dimensionInfos.Add(new DimensionInfo(swObject, objectType, coordinates, swDisplayDimension));
+            btn1Back.Enabled = (dimensionInfos.Count > 1);
+            return 0;
+        }
+
+        /// <summary>
+        /// フォームClose Event
+        /// 選択中であれば終了し、図面のイベントを解除してコマンド終了を通知する。
+        /// </summary>
+        private void FrmInsertCheinDim_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (isChoicing == true)
+            {
+                FinishChoice();
+            }
+
+            swDraw.DestroyNotify -= new SldWorks.DDrawingDocEvents_DestroyNotifyEventHandler(swDraw_DestroyNotify);
+
+            OnCommandFinished(e);
         }
 
         #region 基本3フォーム共通

@@ -108,6 +108,7 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
             }
 
             FrmInsertCheinDim frm = new FrmInsertCheinDim(swApp, iconPath);
+            this.frmMain = frm;
 
 
             // Subscribed before Show so the close is always relayed.

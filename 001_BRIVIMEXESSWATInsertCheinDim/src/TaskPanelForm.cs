@@ -95,6 +95,7 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.TopMost = true;
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.TaskPanelForm_FormClosed);
             this.ResumeLayout(false);
         }
         #endregion

@@ -27,6 +27,9 @@ namespace BRIVIMEX.ES.SWAT.Common
         public const string REG_NAME_APP = "Application";
         public const string REG_NAME_SHOW_INFO = "ShowInformation";
 
+        /// <summary>Shown when a command that needs a drawing runs on another kind of document.</summary>
+        public const string NOT_DRAW_DOCUMENT = "The active document is not a drawing. Open a drawing and run the command again.";
+
         public static void ShowOKMessage(string title, string text)
         {
             MessageBox.Show(text, title, MessageBoxButtons.OK);

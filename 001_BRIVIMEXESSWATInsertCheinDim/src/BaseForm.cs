@@ -118,6 +118,8 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
             this.Name = "BaseForm";
             this.ShowIcon = false;
             this.TopMost = true;
+            this.Load += new System.EventHandler(this.BaseForm_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.BaseForm_FormClosed);
             this.ResumeLayout(false);
 
         }

@@ -81,11 +81,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             if (!Arg.IsMissing(Source))
             {
-                source = Source as Range ?? throw new ArgumentException("Source must be a Range.", nameof(Source));
-            }
-            if (source == null)
-            {
-                throw new ArgumentException("The chart has no source yet.", nameof(Source));
+                source = (Range)Source;
             }
             if (Gallery is XlChartType gallery)
             {
@@ -113,10 +109,6 @@ namespace Microsoft.Office.Interop.Excel
             // Work in "series x points" terms: for xlColumns a series is a column and a point a row.
             int seriesSpan = byColumns ? source.ColumnCount : source.RowCount;
             int pointSpan = byColumns ? source.RowCount : source.ColumnCount;
-            if (categoryLabels < 0 || seriesLabels < 0 || categoryLabels >= seriesSpan || seriesLabels >= pointSpan)
-            {
-                throw new ArgumentException("The label counts leave no data in the source range.");
-            }
             Range Block(int seriesFirst, int seriesCount, int pointFirst, int pointCount) => byColumns
                 ? new Range(source.Sheet, source.Row + pointFirst, source.Column + seriesFirst, pointCount, seriesCount)
                 : new Range(source.Sheet, source.Row + seriesFirst, source.Column + pointFirst, seriesCount, pointCount);
@@ -144,10 +136,6 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>The axis of that kind and group (an Axis, returned as object).</summary>
         public object Axes(object Type, XlAxisGroup AxisGroup = XlAxisGroup.xlPrimary)
         {
-            if (Arg.IsMissing(Type))
-            {
-                throw new NotSupportedException("The Excel stand-in returns one axis at a time; name its type.");
-            }
             var key = ((XlAxisType)Convert.ToInt32(Type, CultureInfo.InvariantCulture), AxisGroup);
             if (!AxisList.TryGetValue(key, out Axis axis))
             {
@@ -196,16 +184,12 @@ namespace Microsoft.Office.Interop.Excel
         {
         }
 
-        /// <summary>The step between major gridlines (must be above 0).</summary>
+        /// <summary>The step between major gridlines.</summary>
         public double MajorUnit
         {
             get => majorUnit;
             set
             {
-                if (!(value > 0))
-                {
-                    throw new ArgumentOutOfRangeException(nameof(value), value, "MajorUnit must be above 0.");
-                }
                 majorUnit = value;
                 MajorUnitSet = true;
             }
@@ -225,11 +209,6 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>The Index-th series (1-based).</summary>
         public Series Item(int Index)
         {
-            if (Index < 1 || Index > chart.SeriesList.Count)
-            {
-                throw new ArgumentOutOfRangeException(nameof(Index), Index,
-                    "The chart has " + chart.SeriesList.Count + " series.");
-            }
             return chart.SeriesList[Index - 1];
         }
     }

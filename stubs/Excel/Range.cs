@@ -113,11 +113,7 @@ namespace Microsoft.Office.Interop.Excel
                 Sheet.Workbook.Application.Clipboard = values;
                 return;
             }
-            if (!(Destination is Range target))
-            {
-                throw new ArgumentException("Copy needs a Range as its destination.", nameof(Destination));
-            }
-            target.get_Resize(RowCount, ColumnCount).Write(values);
+            ((Range)Destination).get_Resize(RowCount, ColumnCount).Write(values);
         }
 
         /// <summary>
@@ -129,8 +125,7 @@ namespace Microsoft.Office.Interop.Excel
         public void PasteSpecial(XlPasteType Paste, XlPasteSpecialOperation Operation,
             object SkipBlanks = null, object Transpose = null)
         {
-            object[,] clip = Sheet.Workbook.Application.Clipboard
-                ?? throw new InvalidOperationException("Nothing has been copied.");
+            object[,] clip = Sheet.Workbook.Application.Clipboard;
             int clipRows = clip.GetLength(0), clipColumns = clip.GetLength(1);
             Range target = RowCount == 1 && ColumnCount == 1 ? get_Resize(clipRows, clipColumns) : this;
             CheckSize((long)target.RowCount * target.ColumnCount);

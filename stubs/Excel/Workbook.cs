@@ -55,10 +55,6 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>A new workbook with three empty sheets, the first one active.</summary>
         public Workbook Add(object Template = null)
         {
-            if (!Arg.IsMissing(Template))
-            {
-                throw new NotSupportedException("The Excel stand-in creates blank workbooks only.");
-            }
             var book = new Workbook(Application);
             for (int i = 0; i < 3; i++)
             {
@@ -115,10 +111,6 @@ namespace Microsoft.Office.Interop.Excel
             XlSaveAsAccessMode AccessMode = XlSaveAsAccessMode.xlNoChange, object ConflictResolution = null,
             object AddToMru = null, object TextCodepage = null, object TextVisualLayout = null, object Local = null)
         {
-            if (Arg.IsMissing(Filename))
-            {
-                throw new ArgumentException("SaveAs needs a file name.", nameof(Filename));
-            }
             WorkbookFile.Save(this, Filename.ToString());
         }
 
@@ -183,34 +175,15 @@ namespace Microsoft.Office.Interop.Excel
             return added;
         }
 
-        /// <summary>A sheet by 1-based number or by name (a Worksheet, returned as object).</summary>
+        /// <summary>A sheet by 1-based number (a Worksheet, returned as object).</summary>
         public object this[object Index]
         {
-            get
-            {
-                if (Index is string name)
-                {
-                    Worksheet found = book.SheetList.FirstOrDefault(
-                        s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
-                    return found ?? throw new ArgumentException("No sheet named " + name + ".", nameof(Index));
-                }
-                int number = Convert.ToInt32(Index, CultureInfo.InvariantCulture);
-                if (number < 1 || number > book.SheetList.Count)
-                {
-                    throw new ArgumentOutOfRangeException(nameof(Index), number, "Sheet number out of range.");
-                }
-                return book.SheetList[number - 1];
-            }
+            get { return book.SheetList[Convert.ToInt32(Index, CultureInfo.InvariantCulture) - 1]; }
         }
 
         private int IndexOf(object sheet, string argument)
         {
-            int index = sheet is Worksheet ws ? book.SheetList.IndexOf(ws) : -1;
-            if (index < 0)
-            {
-                throw new ArgumentException("Not a sheet of this workbook.", argument);
-            }
-            return index;
+            return book.SheetList.IndexOf((Worksheet)sheet);
         }
     }
 
@@ -226,32 +199,15 @@ namespace Microsoft.Office.Interop.Excel
         internal readonly Dictionary<(int Row, int Column), object> CellValues = new Dictionary<(int, int), object>();
         internal readonly Dictionary<int, double> ColumnWidths = new Dictionary<int, double>();
         internal readonly List<ChartObject> Charts = new List<ChartObject>();
-        private string name;
 
         internal Worksheet(Workbook workbook, string name)
         {
             Workbook = workbook;
-            this.name = name;
+            Name = name;
         }
 
-        /// <summary>The sheet's tab name; it must be non-empty and unlike the other sheets' names.</summary>
-        public string Name
-        {
-            get => name;
-            set
-            {
-                if (string.IsNullOrEmpty(value))
-                {
-                    throw new ArgumentException("A sheet name cannot be empty.", nameof(value));
-                }
-                if (Workbook != null && Workbook.SheetList.Any(s => s != this
-                    && string.Equals(s.name, value, StringComparison.OrdinalIgnoreCase)))
-                {
-                    throw new ArgumentException("The workbook already has a sheet named " + value + ".", nameof(value));
-                }
-                name = value;
-            }
-        }
+        /// <summary>The sheet's tab name.</summary>
+        public string Name { get; set; }
 
         /// <summary>
         /// The rectangle spanned by Cell1 and Cell2 ("A1"-style addresses or Ranges); Cell1 alone
@@ -275,33 +231,19 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Every column of the sheet (used for AutoFit).</summary>
         public Range Columns => new Range(this, 1, 1, MaxRows, MaxColumns);
 
-        /// <summary>The sheet's chart collection (as object), or with Index the 1-based ChartObject.</summary>
+        /// <summary>The sheet's chart collection (as object).</summary>
         public object ChartObjects(object Index = null)
         {
-            var all = new ChartObjects(this);
-            if (Arg.IsMissing(Index))
-            {
-                return all;
-            }
-            int number = Convert.ToInt32(Index, CultureInfo.InvariantCulture);
-            if (number < 1 || number > Charts.Count)
-            {
-                throw new ArgumentOutOfRangeException(nameof(Index), number, "Chart number out of range.");
-            }
-            return Charts[number - 1];
+            return new ChartObjects(this);
         }
 
         /// <summary>
         /// Removes the sheet from its workbook. If it was active, the sheet that takes its place
-        /// (or the one before it, when it was last) becomes active. The last sheet cannot go.
+        /// (or the one before it, when it was last) becomes active.
         /// </summary>
         public void Delete()
         {
-            Workbook book = Workbook ?? throw new InvalidOperationException("The sheet is already deleted.");
-            if (book.SheetList.Count == 1)
-            {
-                throw new InvalidOperationException("A workbook must keep at least one sheet.");
-            }
+            Workbook book = Workbook;
             int index = book.SheetList.IndexOf(this);
             book.SheetList.RemoveAt(index);
             if (book.Active == this)
@@ -314,8 +256,7 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Makes this the workbook's active sheet.</summary>
         public void Activate()
         {
-            Workbook book = Workbook ?? throw new InvalidOperationException("The sheet is deleted.");
-            book.Active = this;
+            Workbook.Active = this;
         }
 
         // ---- cell store used by Range and WorkbookFile ----

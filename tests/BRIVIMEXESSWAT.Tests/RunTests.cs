@@ -168,10 +168,8 @@ namespace BRIVIMEX.ES.SWAT.Tests
                 Assert.Equal(Path.Combine(work, "out"), Dialogs.Field<TextBox>(form, "tbxOutputPath").Text);
                 Assert.Equal(new DateTime(2026, 12, 1), Dialogs.Field<DateTimePicker>(form, "startDate").Value.Date);
                 Assert.Equal(new DateTime(2026, 12, 2), Dialogs.Field<DateTimePicker>(form, "EndDate").Value.Date);
-                Assert.Equal("0111110", string.Concat(new[] { "checkSun", "checkMon", "checkTue", "checkWed", "checkThu", "checkFri", "checkSat" }
-                    .Select(n => Dialogs.Field<CheckBox>(form, n).Checked ? "1" : "0")));
-                Assert.Equal("9:00-18:00", Dialogs.Field<ComboBox>(form, "cmbstrH").Text + ":" + Dialogs.Field<ComboBox>(form, "cmbstrM").Text
-                    + "-" + Dialogs.Field<ComboBox>(form, "cmbendH").Text + ":" + Dialogs.Field<ComboBox>(form, "cmbendM").Text);
+                Assert.Equal("0111110", Dialogs.Weekdays(form));
+                Assert.Equal("9:00-18:00", Dialogs.TimeWindow(form));
                 Assert.Equal(1m, Dialogs.Field<NumericUpDown>(form, "numRank").Value);
                 Assert.Equal(new[] { 2m, 1m, 0m, 0m, 0m, 0m },
                     Enumerable.Range(1, 6).Select(i => Dialogs.Field<NumericUpDown>(form, "numLicName_" + i).Value));

@@ -43,10 +43,8 @@ namespace BRIVIMEX.ES.SWAT.Tests
                 Assert.Equal("/tmp/out", Dialogs.Field<TextBox>(form, "tbxOutputPath").Text);
                 Assert.Equal(new DateTime(2026, 12, 1), Dialogs.Field<DateTimePicker>(form, "startDate").Value.Date);
                 Assert.Equal(new DateTime(2026, 12, 2), Dialogs.Field<DateTimePicker>(form, "EndDate").Value.Date);
-                Assert.Equal("0101010", string.Concat(new[] { "checkSun", "checkMon", "checkTue", "checkWed", "checkThu", "checkFri", "checkSat" }
-                    .Select(n => Dialogs.Field<CheckBox>(form, n).Checked ? "1" : "0")));
-                Assert.Equal("8:15-18:45", Dialogs.Field<ComboBox>(form, "cmbstrH").Text + ":" + Dialogs.Field<ComboBox>(form, "cmbstrM").Text
-                    + "-" + Dialogs.Field<ComboBox>(form, "cmbendH").Text + ":" + Dialogs.Field<ComboBox>(form, "cmbendM").Text);
+                Assert.Equal("0101010", Dialogs.Weekdays(form));
+                Assert.Equal("8:15-18:45", Dialogs.TimeWindow(form));
                 Assert.Equal(3m, Dialogs.Field<NumericUpDown>(form, "numRank").Value);
                 Assert.Equal("Standard", Dialogs.Field<Label>(form, "lbl_LicenseName_1").Text);
                 Assert.Equal("Premium", Dialogs.Field<Label>(form, "lbl_LicenseName_2").Text);

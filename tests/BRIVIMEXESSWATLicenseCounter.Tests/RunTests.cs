@@ -150,10 +150,8 @@ namespace BRIVIMEX.ES.SWAT.Tests
                 Assert.Equal(log, Dialogs.Field<TextBox>(form, "tbxInputPath").Text);
                 Assert.Equal(Path.Combine(work, "out"), Dialogs.Field<TextBox>(form, "tbxOutputPath").Text);
                 Assert.Equal(new DateTime(2026, 12, 1), Dialogs.Field<DateTimePicker>(form, "startDate").Value.Date);
-                Assert.Equal("0111110", string.Concat(new[] { "checkSun", "checkMon", "checkTue", "checkWed", "checkThu", "checkFri", "checkSat" }
-                    .Select(n => Dialogs.Field<CheckBox>(form, n).Checked ? "1" : "0")));
-                Assert.Equal("9:00-18:00", Dialogs.Field<ComboBox>(form, "cmbstrH").Text + ":" + Dialogs.Field<ComboBox>(form, "cmbstrM").Text
-                    + "-" + Dialogs.Field<ComboBox>(form, "cmbendH").Text + ":" + Dialogs.Field<ComboBox>(form, "cmbendM").Text);
+                Assert.Equal("0111110", Dialogs.Weekdays(form));
+                Assert.Equal("9:00-18:00", Dialogs.TimeWindow(form));
                 Assert.Equal(1m, Dialogs.Field<NumericUpDown>(form, "numRank").Value);
                 Assert.Equal(new[] { 2m, 1m, 1m, 1m, 1m, 1m, 0m },
                     new[] { "numLicSt", "numLicPrmWithSimPro", "numLicCOMP", "numLicCOMPCK", "numLicSimPro", "numLicPDMProVW", "numLicSimFlw" }

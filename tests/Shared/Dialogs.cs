@@ -101,6 +101,20 @@ namespace BRIVIMEX.ES.SWAT.Tests
             throw new MissingMethodException(owner.GetType().Name, name);
         }
 
+        /// <summary>A counter window's weekday boxes, Sunday first, as "1" (ticked) or "0".</summary>
+        public static string Weekdays(Form form)
+        {
+            return string.Concat(new[] { "checkSun", "checkMon", "checkTue", "checkWed", "checkThu", "checkFri", "checkSat" }
+                .Select(n => Field<CheckBox>(form, n).Checked ? "1" : "0"));
+        }
+
+        /// <summary>A counter window's time window as "H:MM-H:MM".</summary>
+        public static string TimeWindow(Form form)
+        {
+            return Field<ComboBox>(form, "cmbstrH").Text + ":" + Field<ComboBox>(form, "cmbstrM").Text
+                + "-" + Field<ComboBox>(form, "cmbendH").Text + ":" + Field<ComboBox>(form, "cmbendM").Text;
+        }
+
         /// <summary>Calls a private click handler as the button would.</summary>
         public static void Click(object owner, string handler)
         {

@@ -36,7 +36,7 @@ namespace BRIVIMEX.ES.SWAT
             {
                 Directory.CreateDirectory(baseFolder);
             }
-            baseFolder += @"\" + APP_NAME;
+            baseFolder += Path.DirectorySeparatorChar + APP_NAME;
             if (!Directory.Exists(baseFolder))
             {
                 Directory.CreateDirectory(baseFolder);
@@ -47,7 +47,7 @@ namespace BRIVIMEX.ES.SWAT
         public string CreateCommandFolder(SWATCommand commnad)
         {
             // An enum value outside the cases leaves this empty, so the app folder itself is
-            // returned with a trailing backslash.
+            // returned with a trailing separator.
             string commandFolder = "";
             switch (commnad)
             {
@@ -64,7 +64,7 @@ namespace BRIVIMEX.ES.SWAT
                     commandFolder = COMMAND_NAME4;
                     break;
             }
-            commandFolder = baseFolder + @"\" + commandFolder;
+            commandFolder = baseFolder + Path.DirectorySeparatorChar + commandFolder;
             if (!Directory.Exists(commandFolder))
             {
                 Directory.CreateDirectory(commandFolder);

@@ -50,6 +50,14 @@ namespace BRIVIMEX.ES.SWAT.Tests
                 Assert.Equal("Premium", Dialogs.Field<Label>(form, "lbl_LicenseName_2").Text);
                 Assert.Equal("", Dialogs.Field<Label>(form, "lbl_LicenseName_3").Text);
             }
+
+            // A saved log in the settings folder itself, as the file system spells its path, is dropped.
+            File.WriteAllText(folder + "\\FNLManager.ini", "[InputValue]\nLogFilePath="
+                + Path.Combine(Path.GetPathRoot(folder), "Selnevel IT Solutions", "SWAT", "LicenseCounterforFNL", "lmgrd.log") + "\n");
+            using (MainForm form = new MainForm())
+            {
+                Assert.Equal("", Dialogs.Field<TextBox>(form, "tbxInputPath").Text);
+            }
         }
     }
 }

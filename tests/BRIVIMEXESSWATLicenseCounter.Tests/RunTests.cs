@@ -157,6 +157,14 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     new[] { "numLicSt", "numLicPrmWithSimPro", "numLicCOMP", "numLicCOMPCK", "numLicSimPro", "numLicPDMProVW", "numLicSimFlw" }
                     .Select(n => Dialogs.Field<NumericUpDown>(form, n).Value));
             }
+
+            // A saved log in the settings folder itself, as the file system spells its path, is dropped.
+            File.WriteAllText(ini, "[InputValue]\nLogFilePath="
+                + Path.Combine(Path.GetPathRoot(ini), "Selnevel IT Solutions", "SWAT", "LicenseCounter", "snl.log") + "\n");
+            using (MainForm form = new MainForm())
+            {
+                Assert.Equal("", Dialogs.Field<TextBox>(form, "tbxInputPath").Text);
+            }
         }
     }
 }

@@ -19,7 +19,7 @@ static class Program
         DrawingDoc drawing = new DrawingDoc(1, 1, 0, 0);
         foreach (double[] p in new[] { new[] { 0.02, 0.01 }, new[] { 0.05, 0.03 }, new[] { 0.09, 0.04 }, new[] { 0.12, 0.08 } })
         {
-            drawing.Entities.Add(new Entity(swSelectType_e.swSelVERTICES, p[0], p[1]));
+            drawing.Entities.Add(new Entity(drawing, swSelectType_e.swSelVERTICES, p[0], p[1]));
             Console.WriteLine("vertex at {0} {1}", p[0].ToString(CultureInfo.InvariantCulture), p[1].ToString(CultureInfo.InvariantCulture));
         }
         swApp.ActiveDoc = drawing;

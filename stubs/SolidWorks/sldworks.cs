@@ -89,11 +89,14 @@ namespace SolidWorks.Interop.sldworks
         }
     }
 
-    /// <summary>An entity placed on the sheet by the caller: its type and its position.</summary>
+    /// <summary>An entity placed on a document's sheet by the caller: its type and its position.</summary>
     public class Entity
     {
-        public Entity(swSelectType_e type, double x, double y)
+        private readonly ModelDoc2 model;
+
+        public Entity(ModelDoc2 model, swSelectType_e type, double x, double y)
         {
+            this.model = model;
             Type = type;
             X = x;
             Y = y;
@@ -102,6 +105,13 @@ namespace SolidWorks.Interop.sldworks
         public swSelectType_e Type { get; private set; }
         public double X { get; private set; }
         public double Y { get; private set; }
+
+        /// <summary>Adds this entity to its document's selection, or makes it the only one selected.</summary>
+        public bool Select4(bool append, object data)
+        {
+            model.Selection.Add(this, (int)Type, X, Y, append);
+            return true;
+        }
     }
 
     /// <summary>A document: its entities, selection, dimensions and document preferences.</summary>

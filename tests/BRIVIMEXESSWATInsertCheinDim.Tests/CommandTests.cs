@@ -25,7 +25,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
             swApp.ActiveDoc = drawing;
             foreach (double x in new[] { 0.02, 0.05, 0.09 })
             {
-                drawing.Entities.Add(new Entity(swSelectType_e.swSelVERTICES, x, x / 2));
+                drawing.Entities.Add(new Entity(drawing, swSelectType_e.swSelVERTICES, x, x / 2));
             }
             // The user's own settings, which the command must give back.
             swApp.SetUserPreferenceToggle(INPUT_DIALOG, true);
@@ -100,6 +100,11 @@ namespace BRIVIMEX.ES.SWAT.Tests
             Assert.True(drawing.Dimensions.All(d => !d.Horizontal));
             Assert.Equal(new[] { 0.015, 0.02 }, drawing.Dimensions.Select(d => Math.Round(d.Value, 6)));
 
+            // After 1-Back the next pick measures from the pick now last in the chain.
+            Dialogs.Click(form, "btn1Back_Click");
+            swApp.Pick(0.09, 0.045);
+            Assert.Equal(new[] { 0.015, 0.02 }, drawing.Dimensions.Select(d => Math.Round(d.Value, 6)));
+
             // 1-Back removes the dimensions, last first, never the first pick.
             Dialogs.Click(form, "btn1Back_Click");
             Dialogs.Click(form, "btn1Back_Click");
@@ -123,7 +128,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
         [Fact]
         public void CoordinatesOfSketchItemsFollowTheViewAndTheSheetScale()
         {
-            drawing.Entities.Add(new Entity(swSelectType_e.swSelSKETCHSEGS, 0.04, 0.06));
+            drawing.Entities.Add(new Entity(drawing, swSelectType_e.swSelSKETCHSEGS, 0.04, 0.06));
             Form form = Run();
             try
             {

@@ -543,12 +543,13 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
             {
                 // 直前の選択とこの選択の2つが選択されている状態で寸法を挿入する。
                 // 寸法文字は2点の間、図面要素から少し離した位置に置く。
-                double[] before = dimensionInfos[dimensionInfos.Count - 1].Coordinates;
+                DimensionInfo last = dimensionInfos[dimensionInfos.Count - 1];
+                double[] before = last.Coordinates;
                 // 「1つ戻る」で選択が解除されていれば、直前の選択を追加で選択し直す（この選択の後ろに並ぶ）
                 int beforeIndex = index - 1;
                 if (index == 1)
                 {
-                    ((SldWorks.Entity)dimensionInfos[dimensionInfos.Count - 1].SwObject).Select4(true, null);
+                    ((SldWorks.Entity)last.SwObject).Select4(true, null);
                     beforeIndex = 2;
                 }
                 if (rdoVirticalDimension.Checked)

@@ -300,9 +300,9 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
 
             int objCount = this.swSelMgr.GetSelectedObjectCount2(selectMark);
 
-            // Selection indices are 1-based. The loop stops at the first failed deselect and
-            // returns false, leaving later items selected.
-            for (int i = 1; i <= objCount; i++)
+            // Selection indices are 1-based and close up after each deselect, so the loop runs from
+            // the last. It stops at the first failed deselect and returns false, leaving the rest selected.
+            for (int i = objCount; i >= 1; i--)
             {
                 // 指定オブジェクトの選択解除
 

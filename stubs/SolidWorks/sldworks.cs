@@ -318,10 +318,7 @@ namespace SolidWorks.Interop.sldworks
         }
     }
 
-    /// <summary>
-    /// The selection, 1-based. A deselected pick keeps its place until the selection next grows, so
-    /// that deselecting 1..n in turn reaches every pick.
-    /// </summary>
+    /// <summary>The selection, 1-based: a deselect closes up the places after it.</summary>
     public class SelectionMgr
     {
         private class Item
@@ -333,19 +330,17 @@ namespace SolidWorks.Interop.sldworks
 
         private readonly List<Item> items = new List<Item>();
 
-        private List<Item> Live
-        {
-            get { return items.Where(i => i != null).ToList(); }
-        }
-
         internal IEnumerable<object> Objects
         {
-            get { return Live.Select(i => i.Object); }
+            get { return items.Select(i => i.Object); }
         }
 
         internal void Add(object obj, int type, double x, double y, bool append)
         {
-            items.RemoveAll(i => i == null || !append);
+            if (!append)
+            {
+                items.Clear();
+            }
             items.Add(new Item { Object = obj, Type = type, Point = new[] { x, y, 0.0 } });
         }
 
@@ -356,32 +351,32 @@ namespace SolidWorks.Interop.sldworks
 
         public int GetSelectedObjectCount2(int mark)
         {
-            return Live.Count;
+            return items.Count;
         }
 
         public object GetSelectedObject6(int index, int mark)
         {
-            return Live[index - 1].Object;
+            return items[index - 1].Object;
         }
 
         public int GetSelectedObjectType3(int index, int mark)
         {
-            return Live[index - 1].Type;
+            return items[index - 1].Type;
         }
 
         public object GetSelectionPoint2(int index, int mark)
         {
-            return Live[index - 1].Point;
+            return items[index - 1].Point;
         }
 
         /// <summary>1 when the pick at that place was deselected, 0 when there was none.</summary>
         public int DeSelect2(int index, int mark)
         {
-            if (index < 1 || index > items.Count || items[index - 1] == null)
+            if (index < 1 || index > items.Count)
             {
                 return 0;
             }
-            items[index - 1] = null;
+            items.RemoveAt(index - 1);
             return 1;
         }
     }

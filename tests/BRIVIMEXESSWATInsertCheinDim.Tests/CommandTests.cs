@@ -60,6 +60,9 @@ namespace BRIVIMEX.ES.SWAT.Tests
             Form form = Run();
             try
             {
+                // What the user had selected is cleared when picking starts.
+                drawing.Entities[0].Select4(false, null);
+                drawing.Entities[2].Select4(true, null);
                 Dialogs.Click(form, "btnChoice_Click");
                 Assert.Equal(R.BTN_CHOICE_END, Dialogs.Field<Button>(form, "btnChoice").Text);
                 Assert.True(drawing.Extension.GetUserPreferenceToggle(CENTER_TEXT, 0));

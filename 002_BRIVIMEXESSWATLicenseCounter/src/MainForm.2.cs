@@ -72,7 +72,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             {
                 if (this.numLicPDMStdCE.Value != 0M || this.numLicPDMStdCB.Value != 0M || this.numLicPDMStdVW.Value != 0M || this.numLicPDMProCE.Value != 0M || this.numLicPDMProCEW.Value != 0M || this.numLicPDMProCB.Value != 0M || this.numLicPDMProCBW.Value != 0M || this.numLicPDMProVW.Value != 0M)
                 {
-                    saved = SaveNewExcel("SWPDM");
+                    saved &= SaveNewExcel("SWPDM");
                     rowCounts.Add(pdmList.Count);
                     licenseArrays.Add(LicenseArrSWPDM);
                     outPaths.Add(outPathSWPDM);
@@ -95,7 +95,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             {
                 if (this.numLicCOMP.Value != 0M || this.numLicCOMPCK.Value != 0M || this.numLicCOMPPT.Value != 0M || this.numLicCOMPPY.Value != 0M || this.numLicCOMPSY.Value != 0M || this.numLicCOMPEPSY.Value != 0M)
                 {
-                    saved = SaveNewExcel("SWComposer");
+                    saved &= SaveNewExcel("SWComposer");
                     rowCounts.Add(compList.Count);
                     licenseArrays.Add(LicenseArrSWCOMP);
                     outPaths.Add(outPathSWCOMP);
@@ -118,7 +118,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             {
                 if (this.numLicSimStd.Value != 0M || this.numLicSimPro.Value != 0M || this.numLicSimPrm.Value != 0M || this.numLicSimFlw.Value != 0M)
                 {
-                    saved = SaveNewExcel("SWSimulation");
+                    saved &= SaveNewExcel("SWSimulation");
                     rowCounts.Add(simList.Count);
                     licenseArrays.Add(LicenseArrSWSIM);
                     outPaths.Add(outPathSWSIM);

@@ -1086,11 +1086,11 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                     Marshal.ReleaseComObject(writeTopCell);
                 }
                 Marshal.ReleaseComObject(allseries);
+                Marshal.ReleaseComObject(charts2);
             }
             wsRange = xlsWorkSheet.get_Range("A1", Type.Missing);
             wsRange.Select();
             Marshal.ReleaseComObject(wsRange);
-            Marshal.ReleaseComObject(charts2);
             Marshal.ReleaseComObject(xlsWorkSheet);
             Marshal.ReleaseComObject(xlsWorkSheets);
             Marshal.ReleaseComObject(newWorkSheet4);

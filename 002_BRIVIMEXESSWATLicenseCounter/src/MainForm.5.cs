@@ -22,9 +22,8 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 System.Windows.Forms.MessageBox.Show(Resources.MSG_014, Program.APP_NAME);
                 return;
             }
-            // This first line is read and then replaced inside the loop before it is tested, so
-            // the first line of the log is never checked for a timestamp or a denial.
-            string line = reader.ReadLine();
+            // The loop reads every line, the first one included.
+            string line = string.Empty;
             string timeStamp = "Start";
 
             while (line != null)

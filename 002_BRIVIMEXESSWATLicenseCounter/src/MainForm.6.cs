@@ -333,7 +333,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             DateTime dt = DateTime.Now;
             if (DateTime.TryParse(sDate, out dt))
             {
-                return dt.ToString("yyyy/MM/dd");
+                return dt.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture);
             }
             else
             {
@@ -792,9 +792,9 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
 
                 ratiosum += ratio;
 
-                // Once the rounded percentages reach 100, any rows still left are all zero-count,
-                // so writing stops without an "etc" row.
-                if (ratiosum >= new decimal(100))
+                // Once the rounded percentages reach 100 and every count is listed, any rows still
+                // left are all zero-count, so writing stops without an "etc" row.
+                if (ratiosum >= new decimal(100) && topListnum >= totalRatio)
                 {
                     nRow += 1;
                     break;
@@ -940,6 +940,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         {
             var f = new frmLanguage();
             f.ShowDialog();
+            f.Dispose();
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             if (dateEnd < dateStart)
             {
                 MessageBox.Show(msg, Program.APP_NAME);
-                picker.Value = dateEnd;
+                picker.Value = (picker == startDate) ? dateEnd : dateStart;
                 ActiveControl = picker;
                 return false;
             }
@@ -124,7 +124,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 ActiveControl = cmbBox;
                 return false;
             }
-            else if ((cmbstrH.Text.Trim().Equals(cmbendH.Text.Trim(), StringComparison.CurrentCultureIgnoreCase)) && (cmbstrM.Text.Trim().Equals(cmbendM.Text.Trim(), StringComparison.CurrentCultureIgnoreCase)))
+            else if (timeEnd == timeStart)
             {
                 // Equal start and end times are rejected too. When the previous call has just
                 // shown the reversed-range message and made the times equal, errChangeFlg stops a

@@ -410,7 +410,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 return false;
             }
 
-            string sBuf = objSr.ReadLine();
+            string sBuf = string.Empty;
 
             while (sBuf != null)
             {
@@ -886,7 +886,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         {
             // "hh" is the 12-hour clock. At 3:07:42 PM, sdate is "030742", so the name ends in
             // date + "0307", or date + "030742" when that file already exists.
-            string currentDate = System.DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss");
+            string currentDate = System.DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
             string sdate = currentDate.Substring(currentDate.IndexOf(" ") + 1);
             sdate = sdate.Replace(":", "");
 

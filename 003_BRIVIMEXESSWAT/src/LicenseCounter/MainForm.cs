@@ -316,10 +316,8 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 return false;
             }
 
-            string sBuf = null;
-            // This line is read and then replaced at the top of the loop before any test, so the
-            // log's first line is never examined.
-            sBuf = reader.ReadLine();
+            // The loop reads every line, the first one included.
+            string sBuf = string.Empty;
 
             while (sBuf != null)
             {
@@ -780,7 +778,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         {
             // The name is the resource prefix, then the date with '/' removed, then hhmm on a
             // 12-hour clock. When that file already exists, the seconds are appended.
-            string dtStr1 = DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss");
+            string dtStr1 = DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
             string dtStr2 = dtStr1.Substring(dtStr1.IndexOf(" ") + 1);
             dtStr2 = dtStr2.Replace(":", "");
             outPath = dtStr1.Substring(0, dtStr1.IndexOf(" "));
@@ -2123,8 +2121,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 return;
             }
 
-            string sBuf = null;
-            sBuf = reader.ReadLine();
+            string sBuf = string.Empty;
             string strTIMESTAMP = "Start";
 
             while (sBuf != null)
@@ -3041,10 +3038,10 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         {
             // Writes one ranking block: a header at nRow + 1 with rank rows below it. After
             // numRank rows it writes an "etc" row with the remaining hours and 100 minus the
-            // listed percentages, then stops. It also stops once the listed percentages reach 100.
-            // It returns one less than the last row written, so the caller's + 2 leaves one blank
-            // row. Example: nRow 0, numRank 5, 7 users gives the header in row 1, ranks in rows
-            // 2–6, "etc" in row 7, and returns 6.
+            // listed percentages, then stops. It also stops once the listed percentages reach 100
+            // and every hour is listed. It returns one less than the last row written, so the
+            // caller's + 2 leaves one blank row. Example: nRow 0, numRank 5, 7 users gives the
+            // header in row 1, ranks in rows 2–6, "etc" in row 7, and returns 6.
             int fx = 0;
             int iRank = (int)numRank.Value;
             decimal total = 0;
@@ -3102,9 +3099,9 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 sheet.Cells[nRow + fx + 2, 4] = per_tmp.ToString();
                 w_total += per_tmp;
 
-                // Rounded shares can reach 100 before every user is listed. The block then ends
-                // without an "etc" row.
-                if (w_total >= 100)
+                // Once the rounded shares reach 100 and every hour is listed, the users left have
+                // none, and the block ends without an "etc" row.
+                if (w_total >= 100 && prev_total >= total)
                 {
                     nRow++;
                     break;
@@ -3240,6 +3237,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         {
             frmLanguage lang = new frmLanguage();
             lang.ShowDialog();
+            lang.Dispose();
         }
         /// <summary>時間項目検証イベント</summary>
         /// <param name="sender">対象の時間項目文字列項目</param>
@@ -3345,9 +3343,8 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             if (edTime < stTime)
             {
                 MessageBox.Show(message, Program.APP_NAME);
-                // The rejected picker takes the end date. For the start picker this makes the
-                // start equal the end.
-                picker.Value = edTime;
+                // The rejected picker takes the other picker's date, so start and end are equal.
+                picker.Value = (picker == this.startDate) ? edTime : stTime;
                 this.ActiveControl = picker;
                 return false;
             }
@@ -3408,8 +3405,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 this.ActiveControl = cmbBox;
                 return false;
             }
-            else if (this.cmbstrH.Text.Trim().Equals(this.cmbendH.Text.Trim(), StringComparison.CurrentCultureIgnoreCase) &&
-                     this.cmbstrM.Text.Trim().Equals(this.cmbendM.Text.Trim(), StringComparison.CurrentCultureIgnoreCase))
+            else if (edTime == stTime)
             {
                 // Equal start and end times are rejected as well. The message is shown unless this
                 // pass follows a correction made above.

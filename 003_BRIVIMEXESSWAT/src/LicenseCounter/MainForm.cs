@@ -161,8 +161,8 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
 
         public MainForm()
         {
-            AppFolder createModulePath = new AppFolder();
-            modulePath = createModulePath.CreateCommandFolder(AppFolder.SWATCommand.LicenseCounterforFNL);
+            AppFolder appFolder = new AppFolder();
+            modulePath = appFolder.CreateCommandFolder(AppFolder.SWATCommand.LicenseCounterforFNL);
 
             string modIniPath = modulePath + "\\FNLManager.ini";
 
@@ -233,30 +233,30 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
 
             if (checkLog.Checked)
             {
-                string cntdFile = string.Empty;
-                string cnt1, cnt2, extens;
-                string dayemd;
+                string logPath = string.Empty;
+                string logPathWithoutExt, backupPath, extens;
+                string today;
 
-                cntdFile = tbxInputPath.Text;
-                cnt1 = Path.ChangeExtension(cntdFile, null);
-                dayemd = DateTime.Today.ToString("yyyyMMdd");
-                extens = Path.GetExtension(cntdFile);
+                logPath = tbxInputPath.Text;
+                logPathWithoutExt = Path.ChangeExtension(logPath, null);
+                today = DateTime.Today.ToString("yyyyMMdd");
+                extens = Path.GetExtension(logPath);
 
                 // The backup sits next to the original: "name.log" becomes "name_yyyyMMdd.log"
                 // with today's date. An existing backup for today is replaced only after
                 // confirmation.
-                cnt2 = cnt1 + "_" + dayemd + extens;
+                backupPath = logPathWithoutExt + "_" + today + extens;
 
-                if (File.Exists(cnt2))
+                if (File.Exists(backupPath))
                 {
                     if (MessageBox.Show(Properties.Resources.MSG_012, Program.APP_NAME, MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
-                        File.Copy(cntdFile, cnt2, true);
+                        File.Copy(logPath, backupPath, true);
                     }
                 }
                 else
                 {
-                    File.Copy(cntdFile, cnt2);
+                    File.Copy(logPath, backupPath);
                 }
             }
 
@@ -437,7 +437,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
 
                             strTemp = strTemp + "," + wS;
 
-                            Hit_List.Insert(ix2, strTemp.ToString());
+                            Hit_List.Insert(ix2, strTemp);
                             break;
                         }
                     }
@@ -613,20 +613,20 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 DateTime tempDate = DateTime.Now;
                 // Today's long date is prefixed only so that TryParse accepts a bare time. The
                 // parsed date is not kept.
-                string day1 = line.Substring(0, 8);
+                string timeOfDay = line.Substring(0, minChars);
 
                 // 抜き出した日付文字列の先頭に空文字を連結して日付検索を行う
-                if (!day1.StartsWith(" "))
+                if (!timeOfDay.StartsWith(" "))
                 {
-                    day1 = " " + day1;
+                    timeOfDay = " " + timeOfDay;
                 }
 
                 // 指定した文字列が日付に変換出来なければ、返却
-                if (!DateTime.TryParse(tempDate.ToLongDateString() + day1, out tempDate))
+                if (!DateTime.TryParse(tempDate.ToLongDateString() + timeOfDay, out tempDate))
                 {
                     return false;
                 }
-                sb.Append(day1.Trim() + ",");
+                sb.Append(timeOfDay.Trim() + ",");
             }
 
             // 抜き出す行パターンによって、IN又はOUTが含まれているかチェック
@@ -859,12 +859,11 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 }
             }
 
-            return File.Exists(outPath) ? true : false;
+            return File.Exists(outPath);
         }
         private bool outExcelMain()
         {
-            List<string> sBuf = new List<string>();
-            sBuf = this.snList;
+            List<string> sBuf = this.snList;
 
             if (sBuf.Count == 0)
             {
@@ -1300,12 +1299,11 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                     double width = double.Parse(oCells.Width.ToString());
                     double height = double.Parse(oCells.Height.ToString());
 
-                    oChart = oCharts.Add(width, height, (float)1000, (float)500);
+                    oChart = oCharts.Add(width, height, 1000, 500);
                     xChart = oChart.Chart;
 
-                    string strHoge = null;
-                    strHoge = delAlpha + (dgDate_Time.GetLength(0) + 1);     // グラフ用のセルの範囲を削除済み列を考慮して指定する
-                    oCells = oSheet.get_Range("B2", strHoge);
+                    string lastCell = delAlpha + (dgDate_Time.GetLength(0) + 1);     // グラフ用のセルの範囲を削除済み列を考慮して指定する
+                    oCells = oSheet.get_Range("B2", lastCell);
 
                     // xlColumns gives one series per remaining count column.
                     xChart.ChartWizard(oCells, Type.Missing, Type.Missing, Excel.XlRowCol.xlColumns, Type.Missing,
@@ -1325,12 +1323,12 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
 
                     //系列の設定
                     Excel.SeriesCollection seriesColl = (Excel.SeriesCollection)xChart.SeriesCollection(Type.Missing);
-                    Excel.Series seriesz = seriesColl.Item(1);
+                    Excel.Series firstSeries = seriesColl.Item(1);
 
-                    strHoge = "A" + (dgDate_Time.GetLength(0) + 1);
-                    oCells = oSheet.get_Range("A2", strHoge);
-                    seriesz.XValues = oCells;
-                    seriesz.Name = LInfo[0].LicenseName;
+                    lastCell = "A" + (dgDate_Time.GetLength(0) + 1);
+                    oCells = oSheet.get_Range("A2", lastCell);
+                    firstSeries.XValues = oCells;
+                    firstSeries.Name = LInfo[0].LicenseName;
                     int delCnt = GetDelLicenseNum();
 
                     // Series 1 is named after kind 1. Series 2 up to six minus the unused count
@@ -1535,8 +1533,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                                     {
                                         // ログイン利用者が過去の利用状況に登録されているか確認する
                                         bool isExist = false;
-                                        TimeSpan getWorkTime = new TimeSpan();
-                                        getWorkTime = LogonTime[clock, 1] - LogonTime[clock, 0];
+                                        TimeSpan getWorkTime = LogonTime[clock, 1] - LogonTime[clock, 0];
 
                                         // 新規登録済みの利用者分ループ
                                         for (int kx = 0; kx < usrLW.Count; kx++)
@@ -1547,8 +1544,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                                                 // LicTimeKeeper is a struct and the list indexer
                                                 // returns a copy, so the updated copy is written
                                                 // back.
-                                                LicTimeKeeper tmpKpr = new LicTimeKeeper();
-                                                tmpKpr = usrLW[kx];
+                                                LicTimeKeeper tmpKpr = usrLW[kx];
 
                                                 tmpKpr = LTimeCounter(tmpKpr, getWorkTime, loginFt);
                                                 usrLW[kx] = tmpKpr;
@@ -1813,8 +1809,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             Excel.Sheets oSheets = oBook.Worksheets;
             oSheets.Add(Type.Missing, oSheet, Type.Missing, Type.Missing);
             oSheet = (Excel.Worksheet)oBook.ActiveSheet;
-            string wsName = Properties.Resources.sheetName3;
-            oSheet.Name = wsName;
+            oSheet.Name = Properties.Resources.sheetName3;
 
             // 第１利用状況表
             Excel.Range oCells = oSheet.get_Range("B2", Type.Missing);
@@ -1880,7 +1875,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 // Charts stack 300 points apart, the first at the bottom of row 1 and to the right
                 // of column E.
                 double height = double.Parse(oCells.Height.ToString()) * (ix - 1) + 300 * (ix - 2);
-                Excel.ChartObject oChart = oCharts.Add(width, height, (float)400, (float)300);
+                Excel.ChartObject oChart = oCharts.Add(width, height, 400, 300);
                 Excel.Chart xChart = oChart.Chart;
 
                 // コンポーネント
@@ -1916,8 +1911,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             oSheets = oBook.Worksheets;
             oSheets.Add(Type.Missing, oSheet, Type.Missing, Type.Missing);
             oSheet = (Excel.Worksheet)oBook.ActiveSheet;
-            wsName = Properties.Resources.sheetName4;
-            oSheet.Name = wsName;
+            oSheet.Name = Properties.Resources.sheetName4;
 
             // 第２利用状況表
             if (usrLW.Count > 0)
@@ -1959,12 +1953,11 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 oCells = oSheet.get_Range("A1", delAlpha + 1);
                 double width = double.Parse(oCells.Width.ToString());
                 double height = double.Parse(oCells.Height.ToString());
-                Excel.ChartObject oChart = oCharts.Add(width, height, (float)1000, (float)500);
+                Excel.ChartObject oChart = oCharts.Add(width, height, 1000, 500);
                 Excel.Chart xChart = oChart.Chart;
 
-                string strHoge = null;
-                strHoge = delAlpha + (usrLW.Count + 1);     // グラフ用のセルの範囲を削除済み列を考慮して指定する
-                oCells = oSheet.get_Range("B2", strHoge);
+                string lastCell = delAlpha + (usrLW.Count + 1);     // グラフ用のセルの範囲を削除済み列を考慮して指定する
+                oCells = oSheet.get_Range("B2", lastCell);
 
                 xChart.ChartWizard(oCells, Type.Missing, Type.Missing, Excel.XlRowCol.xlColumns, Type.Missing,
                     Type.Missing, 1, Properties.Resources.chart_Title2, Properties.Resources.chart_categoryTitle2, Properties.Resources.chart_valueTitle2, Type.Missing);
@@ -1974,14 +1967,14 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
 
                 // 系列の設定
                 Excel.SeriesCollection seriesColl = (Excel.SeriesCollection)xChart.SeriesCollection(Type.Missing);
-                Excel.Series seriesz = seriesColl.Item(1);
+                Excel.Series firstSeries = seriesColl.Item(1);
 
                 // 行座標の有効行は、変数をインクリメントし、目視行数を固定するため、セルの座標を加算している。
                 // 配列数は目視行数を足すことで、有効行が一つである場合に対応させている
-                strHoge = "A" + (usrLW.Count + 1);
-                oCells = oSheet.get_Range("A2", strHoge);
-                seriesz.XValues = oCells;
-                seriesz.Name = LInfo[0].LicenseName;
+                lastCell = "A" + (usrLW.Count + 1);
+                oCells = oSheet.get_Range("A2", lastCell);
+                firstSeries.XValues = oCells;
+                firstSeries.Name = LInfo[0].LicenseName;
                 int delCnt = GetDelLicenseNum();
 
                 for (int ix = 2; ix <= 6 - delCnt; ix++)
@@ -2003,8 +1996,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             oSheets = oBook.Worksheets;
             oSheets.Add(Type.Missing, oSheet, Type.Missing, Type.Missing);
             oSheet = (Excel.Worksheet)oBook.ActiveSheet;
-            wsName = Properties.Resources.sheetName5;
-            oSheet.Name = wsName;
+            oSheet.Name = Properties.Resources.sheetName5;
 
             int chRow = 0;
             int lastRow = 0;
@@ -2067,10 +2059,10 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                     Excel.ChartObject oChart = oCharts.Add(width, height, 400, 300);
                     Excel.Chart xChart = oChart.Chart;
                     // This is the number of filled rows under the header in column A.
-                    int strTmp = GetNullRows(ref oSheet, lastRow, "A");
+                    int filledRows = GetNullRows(ref oSheet, lastRow, "A");
 
                     // コンポーネント
-                    oCells = oSheet.get_Range("D" + (lastRow + 1), "D" + (lastRow + strTmp));
+                    oCells = oSheet.get_Range("D" + (lastRow + 1), "D" + (lastRow + filledRows));
 
                     xChart.ChartWizard(oCells, Type.Missing, Type.Missing, Excel.XlRowCol.xlColumns, Type.Missing,
                         Type.Missing, 1, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
@@ -2085,11 +2077,11 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                     Excel.Series xSeries = xSc.Item(1);
                     // The slices come from the percentage column D, and their labels are the names
                     // in column B.
-                    xSeries.XValues = oSheet.get_Range("B" + (lastRow + 1), "B" + (lastRow + strTmp));
+                    xSeries.XValues = oSheet.get_Range("B" + (lastRow + 1), "B" + (lastRow + filledRows));
 
                     oCells = (Excel.Range)oSheet.Cells[lastRow, 4];
                     xSeries.Name = oCells.Value2.ToString();
-                    lastRow = lastRow + strTmp + 2;
+                    lastRow = lastRow + filledRows + 2;
                 }
             }
             oCells = oSheet.get_Range("A1", Type.Missing);
@@ -2201,8 +2193,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 Excel.Sheets oSheets = oBook.Worksheets;
                 oSheets.Add(Type.Missing, oSheet, Type.Missing, Type.Missing);
                 oSheet = (Excel.Worksheet)oBook.ActiveSheet;
-                string wsName = Properties.Resources.sheetName6;
-                oSheet.Name = wsName;
+                oSheet.Name = Properties.Resources.sheetName6;
 
                 Excel.Range oCells = oSheet.get_Range("A2", Type.Missing);
                 oCells = oCells.get_Resize(LicenseArr.GetLength(0), 6);
@@ -2218,8 +2209,8 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 oCells = oSheet.get_Range("A1", Type.Missing);
                 oCells.Select();
                 // The second sheet is activated before saving, so the workbook opens on it.
-                Excel.Worksheet t2 = (Excel.Worksheet)oBook.Sheets[2];
-                t2.Activate();
+                Excel.Worksheet secondSheet = (Excel.Worksheet)oBook.Sheets[2];
+                secondSheet.Activate();
                 oBook.SaveAs(outPath, Excel.XlFileFormat.xlOpenXMLWorkbook, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                 xApp.Quit();
                 Marshal.ReleaseComObject(oCells);
@@ -2276,36 +2267,36 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         }
         /// <summary>
         /// Sets the count rather than adding to it, for every kind whose feature name matches. The
-        /// line is returned unchanged.
+        /// feature is returned unchanged.
         /// </summary>
-        private string LCounter2(string line, int ct)
+        private string LCounter2(string feature, int ct)
         {
-            if (line.Equals(LInfo[0].LicenseFeatureName, StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals(LInfo[0].LicenseFeatureName, StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.LisenceName_1 = ct;
             }
-            if (line.Equals(LInfo[1].LicenseFeatureName, StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals(LInfo[1].LicenseFeatureName, StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.LisenceName_2 = ct;
             }
-            if (line.Equals(LInfo[2].LicenseFeatureName, StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals(LInfo[2].LicenseFeatureName, StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.LisenceName_3 = ct;
             }
-            if (line.Equals(LInfo[3].LicenseFeatureName, StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals(LInfo[3].LicenseFeatureName, StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.LisenceName_4 = ct;
             }
-            if (line.Equals(LInfo[4].LicenseFeatureName, StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals(LInfo[4].LicenseFeatureName, StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.LisenceName_5 = ct;
             }
-            if (line.Equals(LInfo[5].LicenseFeatureName, StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals(LInfo[5].LicenseFeatureName, StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.LisenceName_6 = ct;
             }
 
-            return line;
+            return feature;
         }
         // ユーザ別利用時間の加算処理
         private LicTimeKeeper LTimeCounter(LicTimeKeeper tmpKeeper, TimeSpan tmpSpan, string LicType)
@@ -3178,11 +3169,11 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         //------------------------------------------------
         private void btnOutput_Click(object sender, EventArgs e)
         {
-            using (FolderBrowserDialog oFilepath2 = new FolderBrowserDialog())
+            using (FolderBrowserDialog folderDialog = new FolderBrowserDialog())
             {
-                if (oFilepath2.ShowDialog() == DialogResult.OK)
+                if (folderDialog.ShowDialog() == DialogResult.OK)
                 {
-                    string dirNameBuf = oFilepath2.SelectedPath;
+                    string dirNameBuf = folderDialog.SelectedPath;
                     tbxOutputPath.Text = dirNameBuf;
                 }
             }
@@ -3425,10 +3416,10 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         private void btnLisenceInfo_Click(object sender, EventArgs e)
         {
             //モジュールが格納されているパスの取得
-            AppFolder createModulePath = new AppFolder();
+            AppFolder appFolder = new AppFolder();
             // The licence names are read again after the dialog closes, so the labels and LInfo
             // follow any edits.
-            this.modulePath = createModulePath.CreateCommandFolder(AppFolder.SWATCommand.LicenseCounterforFNL);
+            this.modulePath = appFolder.CreateCommandFolder(AppFolder.SWATCommand.LicenseCounterforFNL);
             string modIniPath = this.modulePath + "\\FNLManager.ini";
             frm_SettingLisenceInfo settingLisenceInfoForm = new frm_SettingLisenceInfo();
             settingLisenceInfoForm.ShowDialog();

@@ -25,10 +25,10 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             authorization.Validate();
 
             // コマンド起動フォルダ作成
-            AppFolder createModulePath = new AppFolder();
+            AppFolder appFolder = new AppFolder();
             // The module folder is created before MainForm, which reads its settings file from
             // there.
-            createModulePath.CreateCommandFolder(AppFolder.SWATCommand.LicenseCounterforFNL);
+            appFolder.CreateCommandFolder(AppFolder.SWATCommand.LicenseCounterforFNL);
 
             // 目視確認用言語設定
             LanguageDisp languageDispForm = new LanguageDisp();

@@ -1589,42 +1589,42 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 // 26.8.
                 intH = usrLW[ix].SpanLisenceName_1.Days;
                 int g1 = usrLW[ix].SpanLisenceName_1.Hours;
-                decM = (decimal)usrLW[ix].SpanLisenceName_1.Minutes;
+                decM = usrLW[ix].SpanLisenceName_1.Minutes;
                 decT = g1 + intH * 24 + decM / 60;
                 decT = Math.Round(decT, 1, MidpointRounding.AwayFromZero);
                 getWorkLog[ix, 1] = decT.ToString();
 
                 intH = usrLW[ix].SpanLisenceName_2.Days;
                 int g2 = usrLW[ix].SpanLisenceName_2.Hours;
-                decM = (decimal)usrLW[ix].SpanLisenceName_2.Minutes;
+                decM = usrLW[ix].SpanLisenceName_2.Minutes;
                 decT = g2 + intH * 24 + decM / 60;
                 decT = Math.Round(decT, 1, MidpointRounding.AwayFromZero);
                 getWorkLog[ix, 2] = decT.ToString();
 
                 intH = usrLW[ix].SpanLisenceName_3.Days;
                 int g3 = usrLW[ix].SpanLisenceName_3.Hours;
-                decM = (decimal)usrLW[ix].SpanLisenceName_3.Minutes;
+                decM = usrLW[ix].SpanLisenceName_3.Minutes;
                 decT = g3 + intH * 24 + decM / 60;
                 decT = Math.Round(decT, 1, MidpointRounding.AwayFromZero);
                 getWorkLog[ix, 3] = decT.ToString();
 
                 intH = usrLW[ix].SpanLisenceName_4.Days;
                 int g4 = usrLW[ix].SpanLisenceName_4.Hours;
-                decM = (decimal)usrLW[ix].SpanLisenceName_4.Minutes;
+                decM = usrLW[ix].SpanLisenceName_4.Minutes;
                 decT = g4 + intH * 24 + decM / 60;
                 decT = Math.Round(decT, 1, MidpointRounding.AwayFromZero);
                 getWorkLog[ix, 4] = decT.ToString();
 
                 intH = usrLW[ix].SpanLisenceName_5.Days;
                 int g5 = usrLW[ix].SpanLisenceName_5.Hours;
-                decM = (decimal)usrLW[ix].SpanLisenceName_5.Minutes;
+                decM = usrLW[ix].SpanLisenceName_5.Minutes;
                 decT = g5 + intH * 24 + decM / 60;
                 decT = Math.Round(decT, 1, MidpointRounding.AwayFromZero);
                 getWorkLog[ix, 5] = decT.ToString();
 
                 intH = usrLW[ix].SpanLisenceName_6.Days;
                 int g6 = usrLW[ix].SpanLisenceName_6.Hours;
-                decM = (decimal)usrLW[ix].SpanLisenceName_6.Minutes;
+                decM = usrLW[ix].SpanLisenceName_6.Minutes;
                 decT = g6 + intH * 24 + decM / 60;
                 decT = Math.Round(decT, 1, MidpointRounding.AwayFromZero);
                 getWorkLog[ix, 6] = decT.ToString();
@@ -1652,8 +1652,8 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                     getSpan++;
                 }
             }
-            decimal decTemp = (decimal)tmSpan.Hours;
-            decimal decMi = (decimal)tmSpan.Minutes;
+            decimal decTemp = tmSpan.Hours;
+            decimal decMi = tmSpan.Minutes;
             decMi = decMi / 60;
             // Available hours per licence are the window hours times the number of selected days
             // in the range. Example: 9:00–18:00 on 20 selected days gives 180.
@@ -1663,12 +1663,12 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             // unused percent.
             decimal[,] Count_array = new decimal[6, 4];
             // Example: 180 hours × 3 licences gives 540.
-            Count_array[0, 0] = Count_int * decimal.Parse(numLicName_1.Value.ToString());
-            Count_array[1, 0] = Count_int * decimal.Parse(numLicName_2.Value.ToString());
-            Count_array[2, 0] = Count_int * decimal.Parse(numLicName_3.Value.ToString());
-            Count_array[3, 0] = Count_int * decimal.Parse(numLicName_4.Value.ToString());
-            Count_array[4, 0] = Count_int * decimal.Parse(numLicName_5.Value.ToString());
-            Count_array[5, 0] = Count_int * decimal.Parse(numLicName_6.Value.ToString());
+            Count_array[0, 0] = Count_int * numLicName_1.Value;
+            Count_array[1, 0] = Count_int * numLicName_2.Value;
+            Count_array[2, 0] = Count_int * numLicName_3.Value;
+            Count_array[3, 0] = Count_int * numLicName_4.Value;
+            Count_array[4, 0] = Count_int * numLicName_5.Value;
+            Count_array[5, 0] = Count_int * numLicName_6.Value;
 
             for (int cnt = 0; cnt <= getWorkLog.GetUpperBound(0); cnt++)
             {

@@ -14,14 +14,10 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         #region MainForm用
         private bool outExcelMain()
         {
-            List<string> swList = new List<string>();
-            List<string> pdmList = new List<string>();
-            List<string> compList = new List<string>();
-            List<string> simList = new List<string>();
-            swList = snListSW;
-            pdmList = snListSWPDM;
-            compList = snListSWCOMP;
-            simList = snListSWSIM;
+            List<string> swList = snListSW;
+            List<string> pdmList = snListSWPDM;
+            List<string> compList = snListSWCOMP;
+            List<string> simList = snListSWSIM;
             // With no serial numbers for any product, nothing can be exported, so the method
             // returns false after a message.
             if (swList.Count == 0 && pdmList.Count == 0 && compList.Count == 0 && simList.Count == 0)

@@ -214,14 +214,14 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 {
                     // Column 0 holds the date and column 1 the time, joined with a space before
                     // parsing. Columns 3 and 7 feed LCounter2.
-                    DateTime tDate = DateTime.Parse(LicenseArr[j, 0] + " " + LicenseArr[j, 1]);
+                    DateTime tDate = DateTime.Parse(LicenseArr[j, RECC.RECC_DATE] + " " + LicenseArr[j, RECC.RECC_TIME]);
 
                     // Inside the slot, each record updates the counters. A slot cell only ever
                     // rises, so it ends at the highest value reached during the slot.
                     if (cDate <= tDate && tDate < cDateNext)
                     {
                         //tDate がcDate <= tDate <cDateNextの間にある場合　カウント
-                        LCounter2(LicenseArr[j, 3], int.Parse(LicenseArr[j, 7]));
+                        LCounter2(LicenseArr[j, RECC.RECC_PRODCODE], int.Parse(LicenseArr[j, 7]));
                         // The category picks which counters map to which columns. An unrecognised
                         // category leaves the row at zero.
                         if (CategoryType.Equals("SW", StringComparison.CurrentCultureIgnoreCase))
@@ -371,7 +371,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                         // A record before the slot still moves the counters. The row is
                         // overwritten, not maxed, so the slot starts from the level in effect when
                         // it opens.
-                        LCounter2(LicenseArr[j, 3], int.Parse(LicenseArr[j, 7]));
+                        LCounter2(LicenseArr[j, RECC.RECC_PRODCODE], int.Parse(LicenseArr[j, 7]));
                         if (CategoryType.Equals("SW", StringComparison.CurrentCultureIgnoreCase))
                         {
                             EventArr[i, 1] = LC.solidworks.ToString();                  //Standard
@@ -699,7 +699,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                     // table. The height of row 1 puts it just below the header.
                     objRange = Sheet.get_Range("A1", cLast + "1");
 
-                    // левый верхний угол
+                    // 左上の位置
                     double Left = double.Parse(objRange.Width.ToString());
                     double Top = double.Parse(objRange.Height.ToString());
 

@@ -64,8 +64,8 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                             // calendar day of the span.
                             System.DateTime[,] reserveTime = new System.DateTime[cSpan.Days, 2];
                             // 作業時間を日付更新
-                            System.DateTime stWorkTime = System.DateTime.Parse(((System.DateTime)outDay).ToString());
-                            System.DateTime endWorkTime = System.DateTime.Parse(((System.DateTime)outDay).ToString());
+                            System.DateTime stWorkTime = System.DateTime.Parse(outDay.ToString());
+                            System.DateTime endWorkTime = System.DateTime.Parse(outDay.ToString());
                             // The working window is rebuilt from the hour and minute combo boxes
                             // on the check-out day. It is then shifted by one day per row in the
                             // loop below.
@@ -131,26 +131,25 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                                 endWorkTime = endWorkTime.AddDays(1);
                             }
                             // 算出された日付ごとに集計
-                            for (int weekday = 0; weekday <= reserveTime.GetUpperBound(0); weekday++)
+                            for (int dayIndex = 0; dayIndex <= reserveTime.GetUpperBound(0); dayIndex++)
                             {
                                 // Only days whose clipped interval lies within startDate through
                                 // the end of EndDate are counted. One day is added to EndDate so
                                 // that its whole day is included.
-                                System.DateTime futureTime = System.DateTime.Parse(startDate.Text);
-                                System.DateTime pastTime = System.DateTime.Parse(EndDate.Text);
-                                pastTime = pastTime.AddDays(1);
-                                if (futureTime <= reserveTime[weekday, 0] &&
-                                    reserveTime[weekday, 1] < pastTime)
+                                System.DateTime periodStart = System.DateTime.Parse(startDate.Text);
+                                System.DateTime periodEnd = System.DateTime.Parse(EndDate.Text);
+                                periodEnd = periodEnd.AddDays(1);
+                                if (periodStart <= reserveTime[dayIndex, 0] &&
+                                    reserveTime[dayIndex, 1] < periodEnd)
                                 {
                                     // 日付チェック
-                                    if (tWeek.IndexOf(reserveTime[weekday, 0].DayOfWeek.ToString()) >= 0)
+                                    if (tWeek.IndexOf(reserveTime[dayIndex, 0].DayOfWeek.ToString()) >= 0)
                                     {
                                         // 曜日チェック
                                         bool bUserFaund = false;
-                                        System.TimeSpan workSpan = new System.TimeSpan();
                                         // This is the clipped usage for one day. When start and
                                         // end were both set to the same bound, it is zero.
-                                        workSpan = reserveTime[weekday, 1] - reserveTime[weekday, 0];
+                                        System.TimeSpan workSpan = reserveTime[dayIndex, 1] - reserveTime[dayIndex, 0];
                                         // This is a linear search by name. Each distinct user gets
                                         // exactly one LicTimeKeeper entry, and LTimeCounter adds
                                         // the span to the field for prodCode.
@@ -158,11 +157,10 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                                         {
                                             if (userName == licTimeList[userNameID].stUser)
                                             {
-                                                LicTimeKeeper tempTimer = new LicTimeKeeper();
                                                 // The entry is read, updated and then written back
                                                 // into the list, so the change is kept even if
                                                 // LicTimeKeeper is a value type.
-                                                tempTimer = licTimeList[userNameID];
+                                                LicTimeKeeper tempTimer = licTimeList[userNameID];
                                                 tempTimer = LTimeCounter(tempTimer, workSpan, prodCode);
                                                 licTimeList[userNameID] = tempTimer;
                                                 bUserFaund = true;
@@ -370,64 +368,64 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             // The daily working length uses only the Hours and Minutes of the start-to-end
             // difference. For example, 08:30 to 17:15 gives 8 h 45 min, which is 8.75 per day.
             System.TimeSpan workTime = eWorkTime - sWorkTime;
-            int ExcluseDays = 0;
+            int countedDays = 0;
             // Counts the days from startDate to EndDate inclusive whose weekday is selected in
             // tWeek.
             for (System.DateTime searchTime = System.DateTime.Parse(startDate.Text); searchTime <= System.DateTime.Parse(EndDate.Text); searchTime = searchTime.AddDays(1))
             {
                 if (tWeek.IndexOf(searchTime.DayOfWeek.ToString()) >= 0)
                 {
-                    ExcluseDays++;
+                    countedDays++;
                 }
             }
             decimal hTime, mmTime;
-            hTime = (decimal)workTime.Hours;
-            mmTime = (decimal)workTime.Minutes;
+            hTime = workTime.Hours;
+            mmTime = workTime.Minutes;
             mmTime = mmTime / 60;
             decimal ttWorkTime;
             // 作業時間
-            ttWorkTime = (hTime + mmTime) * ExcluseDays;
+            ttWorkTime = (hTime + mmTime) * countedDays;
             // Columns per category: [0] hours the owned licenses allow, [1] hours used by all
             // users, [2] usage percent, [3] 100 minus that percent.
             decimal[,] sumTotalLicWorkTime = new decimal[categoryNum, 4];
             if(CategoryType.Equals("SW", StringComparison.CurrentCultureIgnoreCase))
             {
                 // Solid Works
-                sumTotalLicWorkTime[0, 0] = ttWorkTime * decimal.Parse(numLicSt.Value.ToString());
-                sumTotalLicWorkTime[1, 0] = ttWorkTime * decimal.Parse(numLicPro.Value.ToString());
-                sumTotalLicWorkTime[2, 0] = ttWorkTime * decimal.Parse(numLicPrm.Value.ToString());
-                sumTotalLicWorkTime[3, 0] = ttWorkTime * decimal.Parse(numLicPrmWithSimPro.Value.ToString());
-                sumTotalLicWorkTime[4, 0] = ttWorkTime * decimal.Parse(numLicPrmWithSimPrm.Value.ToString());
+                sumTotalLicWorkTime[0, 0] = ttWorkTime * numLicSt.Value;
+                sumTotalLicWorkTime[1, 0] = ttWorkTime * numLicPro.Value;
+                sumTotalLicWorkTime[2, 0] = ttWorkTime * numLicPrm.Value;
+                sumTotalLicWorkTime[3, 0] = ttWorkTime * numLicPrmWithSimPro.Value;
+                sumTotalLicWorkTime[4, 0] = ttWorkTime * numLicPrmWithSimPrm.Value;
             }
             else if (CategoryType.Equals("SWPDM", StringComparison.CurrentCultureIgnoreCase))
             {
                 // Solid Works PDM
-                sumTotalLicWorkTime[0, 0] = ttWorkTime * decimal.Parse(numLicPDMStdCE.Value.ToString());
-                sumTotalLicWorkTime[1, 0] = ttWorkTime * decimal.Parse(numLicPDMStdCB.Value.ToString());
-                sumTotalLicWorkTime[2, 0] = ttWorkTime * decimal.Parse(numLicPDMStdVW.Value.ToString());
-                sumTotalLicWorkTime[3, 0] = ttWorkTime * decimal.Parse(numLicPDMProCE.Value.ToString());
-                sumTotalLicWorkTime[4, 0] = ttWorkTime * decimal.Parse(numLicPDMProCEW.Value.ToString());
-                sumTotalLicWorkTime[5, 0] = ttWorkTime * decimal.Parse(numLicPDMProCB.Value.ToString());
-                sumTotalLicWorkTime[6, 0] = ttWorkTime * decimal.Parse(numLicPDMProCBW.Value.ToString());
-                sumTotalLicWorkTime[7, 0] = ttWorkTime * decimal.Parse(numLicPDMProVW.Value.ToString());
+                sumTotalLicWorkTime[0, 0] = ttWorkTime * numLicPDMStdCE.Value;
+                sumTotalLicWorkTime[1, 0] = ttWorkTime * numLicPDMStdCB.Value;
+                sumTotalLicWorkTime[2, 0] = ttWorkTime * numLicPDMStdVW.Value;
+                sumTotalLicWorkTime[3, 0] = ttWorkTime * numLicPDMProCE.Value;
+                sumTotalLicWorkTime[4, 0] = ttWorkTime * numLicPDMProCEW.Value;
+                sumTotalLicWorkTime[5, 0] = ttWorkTime * numLicPDMProCB.Value;
+                sumTotalLicWorkTime[6, 0] = ttWorkTime * numLicPDMProCBW.Value;
+                sumTotalLicWorkTime[7, 0] = ttWorkTime * numLicPDMProVW.Value;
             }
             else if (CategoryType.Equals("SWCOMP", StringComparison.CurrentCultureIgnoreCase))
             {
                 // Solid Works Composer
-                sumTotalLicWorkTime[0, 0] = ttWorkTime * decimal.Parse(numLicCOMP.Value.ToString());
-                sumTotalLicWorkTime[1, 0] = ttWorkTime * decimal.Parse(numLicCOMPCK.Value.ToString());
-                sumTotalLicWorkTime[2, 0] = ttWorkTime * decimal.Parse(numLicCOMPPT.Value.ToString());
-                sumTotalLicWorkTime[3, 0] = ttWorkTime * decimal.Parse(numLicCOMPPY.Value.ToString());
-                sumTotalLicWorkTime[4, 0] = ttWorkTime * decimal.Parse(numLicCOMPSY.Value.ToString());
-                sumTotalLicWorkTime[5, 0] = ttWorkTime * decimal.Parse(numLicCOMPEPSY.Value.ToString());
+                sumTotalLicWorkTime[0, 0] = ttWorkTime * numLicCOMP.Value;
+                sumTotalLicWorkTime[1, 0] = ttWorkTime * numLicCOMPCK.Value;
+                sumTotalLicWorkTime[2, 0] = ttWorkTime * numLicCOMPPT.Value;
+                sumTotalLicWorkTime[3, 0] = ttWorkTime * numLicCOMPPY.Value;
+                sumTotalLicWorkTime[4, 0] = ttWorkTime * numLicCOMPSY.Value;
+                sumTotalLicWorkTime[5, 0] = ttWorkTime * numLicCOMPEPSY.Value;
             }
             else if (CategoryType.Equals("SWSIM", StringComparison.CurrentCultureIgnoreCase))
             {
                 // Solid Works Simulation
-                sumTotalLicWorkTime[0, 0] = ttWorkTime * decimal.Parse(numLicSimStd.Value.ToString());
-                sumTotalLicWorkTime[1, 0] = ttWorkTime * decimal.Parse(numLicSimPro.Value.ToString());
-                sumTotalLicWorkTime[2, 0] = ttWorkTime * decimal.Parse(numLicSimPrm.Value.ToString());
-                sumTotalLicWorkTime[3, 0] = ttWorkTime * decimal.Parse(numLicSimFlw.Value.ToString());
+                sumTotalLicWorkTime[0, 0] = ttWorkTime * numLicSimStd.Value;
+                sumTotalLicWorkTime[1, 0] = ttWorkTime * numLicSimPro.Value;
+                sumTotalLicWorkTime[2, 0] = ttWorkTime * numLicSimPrm.Value;
+                sumTotalLicWorkTime[3, 0] = ttWorkTime * numLicSimFlw.Value;
             }
 
             // ライセンス利用総数を取得する
@@ -663,8 +661,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             Marshal.ReleaseComObject(xlsWorkSheet);
             // Sheet3目的は累計時間なしライセンスデータから算出した利用率
             xlsWorkSheet = (Excel.Worksheet)xlsWorkbook.ActiveSheet;
-            string sheetName3 = Properties.Resources.sheetName3;
-            xlsWorkSheet.Name = sheetName3;
+            xlsWorkSheet.Name = Properties.Resources.sheetName3;
             // 累計時間が入った総ライセンス数の利用率テーブルを転記する
             Excel.Range wsRange, newRange;
             wsRange = xlsWorkSheet.get_Range("B2", Type.Missing);
@@ -851,12 +848,12 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             columns22.AutoFit();//フォーマット済み.
             Marshal.ReleaseComObject(columns22);
             // アクティブの使用率を集計し表示
-            Excel.ChartObjects charts2;
-            charts2 = (Excel.ChartObjects)xlsWorkSheet.ChartObjects(Type.Missing);
+            Excel.ChartObjects charts;
+            charts = (Excel.ChartObjects)xlsWorkSheet.ChartObjects(Type.Missing);
             // The value returned here is used as the last data row for the charts. Each row from 2
             // up to that value gets one pie chart.
-            int arrayMax2 = DelNoneLicRecRows(CategoryType, ref xlsWorkSheet);
-            for (int rankNum = 2; rankNum <= arrayMax2; rankNum++)
+            int lastRow = DelNoneLicRecRows(CategoryType, ref xlsWorkSheet);
+            for (int rankNum = 2; rankNum <= lastRow; rankNum++)
             {
                 wsRange = xlsWorkSheet.get_Range("A" + rankNum, "E" + rankNum);
                 double left = double.Parse((wsRange.Width).ToString());
@@ -864,23 +861,23 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 // right of columns A to E.
                 double top = double.Parse((wsRange.Height).ToString()) * (rankNum - 1) + 300 * (rankNum - 2);
                 Excel.ChartObject myChart;
-                Excel.Chart width = null;
-                myChart = charts2.Add(left, top, 400, 300);
-                width = myChart.Chart;
+                Excel.Chart chart = null;
+                myChart = charts.Add(left, top, 400, 300);
+                chart = myChart.Chart;
                 Marshal.ReleaseComObject(wsRange);
                 newRange = xlsWorkSheet.get_Range("D" + rankNum, "E" + rankNum);
                 // The pie is built from the percent columns D:E of that row. The series is named
                 // from column A.
-                width.ChartWizard(Source: newRange,
+                chart.ChartWizard(Source: newRange,
                     PlotBy: Excel.XlRowCol.xlRows,
                     HasLegend: 1);
                 Marshal.ReleaseComObject(newRange);
-                width.ChartType = Excel.XlChartType.xlPie;
-                width.ApplyDataLabels(Excel.XlDataLabelsType.xlDataLabelsShowPercent,
+                chart.ChartType = Excel.XlChartType.xlPie;
+                chart.ApplyDataLabels(Excel.XlDataLabelsType.xlDataLabelsShowPercent,
                     Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                     Type.Missing, Type.Missing, true, Type.Missing, Type.Missing);
                 Excel.SeriesCollection oSeriesColl
-                    = (Excel.SeriesCollection)width.SeriesCollection(Type.Missing);
+                    = (Excel.SeriesCollection)chart.SeriesCollection(Type.Missing);
                 Excel.Series oSeries = oSeriesColl.Item(1);
                 Excel.Range xvalues = xlsWorkSheet.get_Range("D1", "E1");
                 oSeries.XValues = xvalues;
@@ -889,7 +886,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 Marshal.ReleaseComObject(wsRange);
                 Marshal.ReleaseComObject(oSeries);
                 Marshal.ReleaseComObject(xvalues);
-                Marshal.ReleaseComObject(width);
+                Marshal.ReleaseComObject(chart);
                 Marshal.ReleaseComObject(myChart);
                 Marshal.ReleaseComObject(oSeriesColl);
             }
@@ -899,7 +896,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             Marshal.ReleaseComObject(xlsWorkSheet);
             Marshal.ReleaseComObject(xlsWorkSheets);
             Marshal.ReleaseComObject(newWorkSheet3);
-            Marshal.ReleaseComObject(charts2);
+            Marshal.ReleaseComObject(charts);
 
             // Sheet4目的はライセンス利用時計回数一覧の表示
             xlsWorkSheet = (Excel.Worksheet)xlsWorkbook.ActiveSheet;
@@ -908,8 +905,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                                             Type.Missing, Type.Missing); //末尾に追加する.
             Marshal.ReleaseComObject(xlsWorkSheet);
             xlsWorkSheet = (Excel.Worksheet)xlsWorkbook.ActiveSheet;
-            string sheetName2 = Properties.Resources.sheetName4;
-            xlsWorkSheet.Name = sheetName2;
+            xlsWorkSheet.Name = Properties.Resources.sheetName4;
             // ライセンス利用時計を転記
             if (licTimeList.Count > 0)
             {
@@ -1033,40 +1029,39 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             if (licTimeList.Count > 0)
             {
                 // アクティブ行 ライセンス利用グラフ作成のキー
-                string fCellNo = DelNoneLicRecColumns(CategoryType, ref xlsWorkSheet);
-                charts2 = (Excel.ChartObjects)xlsWorkSheet.ChartObjects(Type.Missing);
-                wsRange = xlsWorkSheet.get_Range("A1", fCellNo + 1);
+                string lastColumn = DelNoneLicRecColumns(CategoryType, ref xlsWorkSheet);
+                charts = (Excel.ChartObjects)xlsWorkSheet.ChartObjects(Type.Missing);
+                wsRange = xlsWorkSheet.get_Range("A1", lastColumn + 1);
                 double left = double.Parse((wsRange.Width).ToString());
                 double top = double.Parse((wsRange.Height).ToString());
                 Excel.ChartObject myChart;
-                Excel.Chart width = null;
-                myChart = charts2.Add(left, top, 1000, 500);
-                width = myChart.Chart;
+                Excel.Chart chart = null;
+                myChart = charts.Add(left, top, 1000, 500);
+                chart = myChart.Chart;
                 Marshal.ReleaseComObject(wsRange);
-                string EndColumn = null;
-                // fCellNo is used as the column letter that ends the chart range. The range runs
-                // from B2 down to the last user row, which is the count of users plus 1.
-                EndColumn = fCellNo + (licTimeList.Count + 1).ToString();
-                wsRange = xlsWorkSheet.get_Range("B2", EndColumn);
-                width.ChartWizard(Source: wsRange,
+                // lastColumn is the column letter that ends the chart range. The range runs from
+                // B2 down to the last user row, which is the count of users plus 1.
+                string lastCell = lastColumn + (licTimeList.Count + 1).ToString();
+                wsRange = xlsWorkSheet.get_Range("B2", lastCell);
+                chart.ChartWizard(Source: wsRange,
                     PlotBy: Excel.XlRowCol.xlColumns,
                     HasLegend: 1,
                     Title: Properties.Resources.chart_Title2,
                     CategoryTitle: Properties.Resources.chart_categoryTitle2,
                     ValueTitle: Properties.Resources.chart_valueTitle2);
                 Marshal.ReleaseComObject(wsRange);
-                width.ChartType = Excel.XlChartType.xlColumnClustered;
+                chart.ChartType = Excel.XlChartType.xlColumnClustered;
 
                 Excel.SeriesCollection allseries
-                    = (Excel.SeriesCollection)width.SeriesCollection(Type.Missing);
+                    = (Excel.SeriesCollection)chart.SeriesCollection(Type.Missing);
                 Excel.Series oSeries = allseries.Item(1);
-                EndColumn = "A" + (licTimeList.Count + 1).ToString();
-                wsRange = xlsWorkSheet.get_Range("A2", EndColumn);
+                lastCell = "A" + (licTimeList.Count + 1).ToString();
+                wsRange = xlsWorkSheet.get_Range("A2", lastCell);
                 // The category axis uses the user names in column A.
                 oSeries.XValues = wsRange;
                 Marshal.ReleaseComObject(wsRange);
                 Marshal.ReleaseComObject(oSeries);
-                Marshal.ReleaseComObject(width);
+                Marshal.ReleaseComObject(chart);
                 Marshal.ReleaseComObject(myChart);
                 int ct = GetDelLicenseNum(CategoryType);
                 // The number returned by GetDelLicenseNum is taken off the category columns.
@@ -1086,7 +1081,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                     Marshal.ReleaseComObject(writeTopCell);
                 }
                 Marshal.ReleaseComObject(allseries);
-                Marshal.ReleaseComObject(charts2);
+                Marshal.ReleaseComObject(charts);
             }
             wsRange = xlsWorkSheet.get_Range("A1", Type.Missing);
             wsRange.Select();
@@ -1102,8 +1097,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                                             Type.Missing, Type.Missing); //末尾に追加する.
             Marshal.ReleaseComObject(xlsWorkSheet);
             xlsWorkSheet = (Excel.Worksheet)xlsWorkbook.ActiveSheet;
-            string sheetName5 = Properties.Resources.sheetName5;
-            xlsWorkSheet.Name = sheetName5;
+            xlsWorkSheet.Name = Properties.Resources.sheetName5;
             int writeRow5 = -2, wCount = 0;
             if(CategoryType.Equals("SW", StringComparison.CurrentCultureIgnoreCase))
             {
@@ -1241,8 +1235,8 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             columns22 = xlsWorkSheet.Columns;
             columns22.AutoFit();//フォーマット済み.
             Marshal.ReleaseComObject(columns22);
-            int Slide = 1;
-            charts2 = (Excel.ChartObjects)xlsWorkSheet.ChartObjects(Type.Missing);
+            int headerRow = 1;
+            charts = (Excel.ChartObjects)xlsWorkSheet.ChartObjects(Type.Missing);
             if (wCount > 0)
             {
                 for (int Count = 1; Count <= wCount; Count++)
@@ -1253,38 +1247,38 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                     // ranking block.
                     double top = double.Parse((newRange.Height).ToString()) * Count + 300 * (Count - 1);
                     Excel.ChartObject myChart;
-                    Excel.Chart width = null;
-                    myChart = charts2.Add(left, top, 400, 300);
-                    width = myChart.Chart;
+                    Excel.Chart chart = null;
+                    myChart = charts.Add(left, top, 400, 300);
+                    chart = myChart.Chart;
                     Marshal.ReleaseComObject(newRange);
-                    // Slide is the header row of the current block. The row count from GetNullRows
+                    // headerRow is the current block's header row. The row count from GetNullRows
                     // sets the range of values in column D and names in column B. The header in
-                    // column D of the Slide row names the series.
-                    int nullRow = GetNullRows(ref xlsWorkSheet, Slide, "A");
-                    newRange = xlsWorkSheet.get_Range("D" + (Slide + 1), "D" + (Slide + nullRow));
-                    width.ChartWizard(Source: newRange,
+                    // column D of that row names the series.
+                    int filledRows = GetNullRows(ref xlsWorkSheet, headerRow, "A");
+                    newRange = xlsWorkSheet.get_Range("D" + (headerRow + 1), "D" + (headerRow + filledRows));
+                    chart.ChartWizard(Source: newRange,
                         PlotBy: Excel.XlRowCol.xlColumns,
                         HasLegend: 1);
                     Marshal.ReleaseComObject(newRange);
-                    width.ChartType = Excel.XlChartType.xlPie;
-                    width.ApplyDataLabels(Excel.XlDataLabelsType.xlDataLabelsShowPercent,
+                    chart.ChartType = Excel.XlChartType.xlPie;
+                    chart.ApplyDataLabels(Excel.XlDataLabelsType.xlDataLabelsShowPercent,
                         Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                         Type.Missing, Type.Missing, true, Type.Missing, Type.Missing);
                     Excel.SeriesCollection oSeriesColl
-                        = (Excel.SeriesCollection)width.SeriesCollection(Type.Missing);
+                        = (Excel.SeriesCollection)chart.SeriesCollection(Type.Missing);
                     Excel.Series oSeries = oSeriesColl.Item(1);
-                    Excel.Range xvalues = xlsWorkSheet.get_Range("B" + (Slide + 1), "B" + (Slide + nullRow));
+                    Excel.Range xvalues = xlsWorkSheet.get_Range("B" + (headerRow + 1), "B" + (headerRow + filledRows));
                     oSeries.XValues = xvalues;
                     Marshal.ReleaseComObject(xvalues);
                     Excel.Range writeTopCell2 = xlsWorkSheet.Cells;
-                    wsRange = (Excel.Range)writeTopCell2[Slide, 4];
+                    wsRange = (Excel.Range)writeTopCell2[headerRow, 4];
                     oSeries.Name = wsRange.Value2.ToString();
                     Marshal.ReleaseComObject(writeTopCell2);
                     // Moves past this block's rows and the gap of two rows to the next block's
                     // header. This must follow the same layout that WriteRank produces.
-                    Slide = Slide + nullRow + 2;
+                    headerRow = headerRow + filledRows + 2;
                     Marshal.ReleaseComObject(wsRange);
-                    Marshal.ReleaseComObject(width);
+                    Marshal.ReleaseComObject(chart);
                     Marshal.ReleaseComObject(myChart);
                     Marshal.ReleaseComObject(oSeries);
                     Marshal.ReleaseComObject(oSeriesColl);
@@ -1299,7 +1293,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             // 開放
             xlsApp.Quit();
             Marshal.ReleaseComObject(wsRange);
-            Marshal.ReleaseComObject(charts2);
+            Marshal.ReleaseComObject(charts);
             Marshal.ReleaseComObject(xlsWorkSheet);
             Marshal.ReleaseComObject(xlsWorkSheets);
             Marshal.ReleaseComObject(newWorkSheet5);

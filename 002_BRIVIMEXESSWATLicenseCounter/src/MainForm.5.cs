@@ -15,7 +15,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
     {
         private void LicOverCounter(string log,string[,] LicenseArr, string outPath)
         {
-            List<string> listDates = new List<string>();
+            List<string> deniedLines = new List<string>();
             StreamReader reader = new StreamReader(log, Encoding.Default);//テキストファイルを開きます
             if (reader == null)
             {
@@ -64,17 +64,17 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
 
                             if (checkLinePattern(line, ref tmpStr, CountKbn.Denied))
                             {
-                                if (listDates.Count == 0)
+                                if (deniedLines.Count == 0)
                                 {
-                                    listDates.Add(TimeStampTmp + "," + tmpStr);
+                                    deniedLines.Add(TimeStampTmp + "," + tmpStr);
                                 }
                                 else
                                 {
                                     // An exact repeat of the entry before, timestamp included,
                                     // is left out.
-                                    if (listDates[listDates.Count - 1] != TimeStampTmp + "," + tmpStr)
+                                    if (deniedLines[deniedLines.Count - 1] != TimeStampTmp + "," + tmpStr)
                                     {
-                                        listDates.Add(TimeStampTmp + "," + tmpStr);
+                                        deniedLines.Add(TimeStampTmp + "," + tmpStr);
                                     }
                                 }
                             }
@@ -86,9 +86,9 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
 
             // With no denials, Excel is never started and the workbook at outPath is left
             // unchanged.
-            if (listDates.Count > 0)
+            if (deniedLines.Count > 0)
             {
-                int i = listDates.Count;
+                int i = deniedLines.Count;
                 // The parameter is overwritten here, so whatever array the caller passed is never
                 // filled; the rows exist only inside this method and go straight to the sheet.
                 LicenseArr = new string[i, 6];
@@ -98,7 +98,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                     // Each entry is "timestamp," followed by the comma-separated fields
                     // checkLinePattern returned, so tmpArr[1] onward are those fields shifted by
                     // one; an entry with fewer than six parts throws IndexOutOfRangeException.
-                    string[] tmpArr = listDates[c].Split(',');
+                    string[] tmpArr = deniedLines[c].Split(',');
 
                     LicenseArr[c, 0] = tmpArr[0]; //Timestamp
                     LicenseArr[c, 1] = tmpArr[1]; //Denied
@@ -125,8 +125,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 _wss.Add(Type.Missing, my_sheet, Type.Missing, Type.Missing); //後のシートの前に新規シートを作成
                 my_sheet = (Worksheet)_wb.ActiveSheet;
                 //シート名をつける
-                String sheetName = Resources.sheetName6;
-                my_sheet.Name = sheetName;
+                my_sheet.Name = Resources.sheetName6;
 
 
                 Range _start = my_sheet.get_Range("A2", Type.Missing);
@@ -335,125 +334,125 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         }
 
         //ユーザー情報から数を見てActiveUser数を算出する(各種類×数)
-        private string LCounter2(string line, int ct)
+        private string LCounter2(string feature, int ct)
         {
             //SolidWorks
-            if (line.Equals("solidworks", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("solidworks", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.solidworks = ct;
             }
             //SolidWorks オフィスプロフェッショナル
-            if (line.Equals("swofficepro", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swofficepro", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swofficepro = ct;
             }
             //SolidWorks オフィスプレミアム
-            if (line.Equals("swofficepremium", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swofficepremium", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swofficepremium = ct;
             }
             //SolidWorks オフィスプレミアム cwpro付
-            if (line.Equals("swofficepremium_cwpro", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swofficepremium_cwpro", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swofficepremium_cwpro = ct;
             }
             //SolidWorks オフィスプレミアム cwadvpro
-            if (line.Equals("swofficepremium_cwadvpro", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swofficepremium_cwadvpro", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swofficepremium_cwadvpro = ct;
             }
             //SWPDM Standard CAD Editor
-            if (line.Equals("swpdmstd_cadeditor", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swpdmstd_cadeditor", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swpdmstd_cadeditor = ct;
             }
             //SWPDM Standard Contributor
-            if (line.Equals("swpdmstd_contributor", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swpdmstd_contributor", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swpdmstd_contributor = ct;
             }
             //SWPDM Standard Viewer
-            if (line.Equals("swpdmstd_viewer", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swpdmstd_viewer", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swpdmstd_viewer = ct;
             }
             //SWPDM Professional 2008 CAD Editor
-            if (line.Equals("swepdm_cadeditor", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swepdm_cadeditor", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swepdm_cadeditor = ct;
             }
             //SWPDM Professional 2008 CAD Editor & PDM Web
-            if (line.Equals("swepdm_cadeditorandweb", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swepdm_cadeditorandweb", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swepdm_cadeditorandweb = ct;
             }
             //SWEPDM Professional 2008 Contributor
-            if (line.Equals("swepdm_contributor", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swepdm_contributor", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swepdm_contributor = ct;
             }
             //SWPDM Professional 2008 CAD Editor & Contributor & PDM Web 2
-            if (line.Equals("swepdm_contributorandweb", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swepdm_contributorandweb", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swepdm_contributorandweb = ct;
             }
             //SWPDM Professional 2008 Viewer
-            if (line.Equals("swepdm_viewer", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swepdm_viewer", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swepdm_viewer = ct;
             }
             //SWComposer
-            if (line.Equals("swcomposer", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swcomposer", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swcomposer = ct;
             }
             //SWComposer Check
-            if (line.Equals("swcomposer_check", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swcomposer_check", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swcomposer_check = ct;
             }
             //SWComposer PathPlanning
-            if (line.Equals("swcomposer_pathplanning", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swcomposer_pathplanning", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swcomposer_pathplanning = ct;
             }
             //SWComposer Sync
-            if (line.Equals("swcomposer_sync", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swcomposer_sync", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swcomposer_sync = ct;
             }
             //SWComposer SyncEnterprice
-            if (line.Equals("swcomposer_syncenterprise", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swcomposer_syncenterprise", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swcomposer_syncenterprise = ct;
             }
             //SWComposer PlayerPro
-            if (line.Equals("swcomposer_playerpro", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("swcomposer_playerpro", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.swcomposer_playerpro = ct;
             }
             //CAE CosmosWorks Standard
-            if (line.Equals("cae_cwstd", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("cae_cwstd", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.cae_cwstd = ct;
             }
             //CAE CosmosWorks Professional
-            if (line.Equals("cae_cwpro", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("cae_cwpro", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.cae_cwpro = ct;
             }
             //CAE CosmosWorks Advanced Professional
-            if (line.Equals("cae_cwadvpro", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("cae_cwadvpro", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.cae_cwadvpro = ct;
             }
             //CAE Cosmos Flow Works Special
-            if (line.Equals("cae_cosmosfloworkspe", StringComparison.CurrentCultureIgnoreCase))
+            if (feature.Equals("cae_cosmosfloworkspe", StringComparison.CurrentCultureIgnoreCase))
             {
                 LC.cae_cosmosfloworkspe = ct;
             }
 
-            return line;
+            return feature;
         }
 
         //ユーザー情報から使用時間をカウントする(ライセンス別集計用)

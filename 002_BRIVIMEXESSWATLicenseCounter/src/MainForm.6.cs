@@ -5,7 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using BRIVIMEX.ES.SWAT.LicenseCounter.Common;
-using xcel = Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace BRIVIMEX.ES.SWAT.LicenseCounter
 {
@@ -19,9 +19,9 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         /// the last column left. Column A is never removed, so the returned letter is the right
         /// edge of the data.
         /// </summary>
-        private string DelNoneLicRecColumns(string categoryType, ref xcel.Worksheet sheet)
+        private string DelNoneLicRecColumns(string categoryType, ref Excel.Worksheet sheet)
         {
-            bool emptyCheck = false;
+            bool isRow = false;
             int delCount = 0;
             int columnTotalCount = 0;
 
@@ -35,27 +35,27 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 columnTotalCount = 5;
                 if (this.numLicPrmWithSimPrm.Value == decimal.Zero)
                 {
-                    this.delEntireData("F1", emptyCheck, ref sheet);
+                    this.delEntireData("F1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicPrmWithSimPro.Value == decimal.Zero)
                 {
-                    this.delEntireData("E1", emptyCheck, ref sheet);
+                    this.delEntireData("E1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicPrm.Value == decimal.Zero)
                 {
-                    this.delEntireData("D1", emptyCheck, ref sheet);
+                    this.delEntireData("D1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicPro.Value == decimal.Zero)
                 {
-                    this.delEntireData("C1", emptyCheck, ref sheet);
+                    this.delEntireData("C1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicSt.Value == decimal.Zero)
                 {
-                    this.delEntireData("B1", emptyCheck, ref sheet);
+                    this.delEntireData("B1", isRow, ref sheet);
                     delCount += 1;
                 }
             }
@@ -64,42 +64,42 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 columnTotalCount = 8;
                 if (this.numLicPDMProVW.Value == decimal.Zero)
                 {
-                    this.delEntireData("I1", emptyCheck, ref sheet);
+                    this.delEntireData("I1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicPDMProCBW.Value == decimal.Zero)
                 {
-                    this.delEntireData("H1", emptyCheck, ref sheet);
+                    this.delEntireData("H1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicPDMProCB.Value == decimal.Zero)
                 {
-                    this.delEntireData("G1", emptyCheck, ref sheet);
+                    this.delEntireData("G1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicPDMProCEW.Value == decimal.Zero)
                 {
-                    this.delEntireData("F1", emptyCheck, ref sheet);
+                    this.delEntireData("F1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicPDMProCE.Value == decimal.Zero)
                 {
-                    this.delEntireData("E1", emptyCheck, ref sheet);
+                    this.delEntireData("E1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicPDMStdVW.Value == decimal.Zero)
                 {
-                    this.delEntireData("D1", emptyCheck, ref sheet);
+                    this.delEntireData("D1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicPDMStdCB.Value == decimal.Zero)
                 {
-                    this.delEntireData("C1", emptyCheck, ref sheet);
+                    this.delEntireData("C1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicPDMStdCE.Value == decimal.Zero)
                 {
-                    this.delEntireData("B1", emptyCheck, ref sheet);
+                    this.delEntireData("B1", isRow, ref sheet);
                     delCount += 1;
                 }
             }
@@ -108,32 +108,32 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 columnTotalCount = 6;
                 if (this.numLicCOMPEPSY.Value == decimal.Zero)
                 {
-                    this.delEntireData("G1", emptyCheck, ref sheet);
+                    this.delEntireData("G1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicCOMPSY.Value == decimal.Zero)
                 {
-                    this.delEntireData("F1", emptyCheck, ref sheet);
+                    this.delEntireData("F1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicCOMPPY.Value == decimal.Zero)
                 {
-                    this.delEntireData("E1", emptyCheck, ref sheet);
+                    this.delEntireData("E1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicCOMPPT.Value == decimal.Zero)
                 {
-                    this.delEntireData("D1", emptyCheck, ref sheet);
+                    this.delEntireData("D1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicCOMPCK.Value == decimal.Zero)
                 {
-                    this.delEntireData("C1", emptyCheck, ref sheet);
+                    this.delEntireData("C1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicCOMP.Value == decimal.Zero)
                 {
-                    this.delEntireData("B1", emptyCheck, ref sheet);
+                    this.delEntireData("B1", isRow, ref sheet);
                     delCount += 1;
                 }
             }
@@ -142,22 +142,22 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 columnTotalCount = 4;
                 if (this.numLicSimFlw.Value == decimal.Zero)
                 {
-                    this.delEntireData("E1", emptyCheck, ref sheet);
+                    this.delEntireData("E1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicSimPrm.Value == decimal.Zero)
                 {
-                    this.delEntireData("D1", emptyCheck, ref sheet);
+                    this.delEntireData("D1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicSimPro.Value == decimal.Zero)
                 {
-                    this.delEntireData("C1", emptyCheck, ref sheet);
+                    this.delEntireData("C1", isRow, ref sheet);
                     delCount += 1;
                 }
                 if (this.numLicSimStd.Value == decimal.Zero)
                 {
-                    this.delEntireData("B1", emptyCheck, ref sheet);
+                    this.delEntireData("B1", isRow, ref sheet);
                     delCount += 1;
                 }
             }
@@ -166,21 +166,21 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             // 5 columns; with 2 deleted, 3 remain, which gives "D". An unknown category leaves
             // both counts at 0 and gives "A".
             int alphabetIndex = columnTotalCount - delCount;
-            string getAlphabet = null;
+            string lastColumn = null;
 
             // Only 0 to 8 are mapped, which covers the largest category (8 columns). Any other
             // value returns null.
-            if (alphabetIndex == 0) { getAlphabet = "A"; }
-            else if (alphabetIndex == 1) { getAlphabet = "B"; }
-            else if (alphabetIndex == 2) { getAlphabet = "C"; }
-            else if (alphabetIndex == 3) { getAlphabet = "D"; }
-            else if (alphabetIndex == 4) { getAlphabet = "E"; }
-            else if (alphabetIndex == 5) { getAlphabet = "F"; }
-            else if (alphabetIndex == 6) { getAlphabet = "G"; }
-            else if (alphabetIndex == 7) { getAlphabet = "H"; }
-            else if (alphabetIndex == 8) { getAlphabet = "I"; }
+            if (alphabetIndex == 0) { lastColumn = "A"; }
+            else if (alphabetIndex == 1) { lastColumn = "B"; }
+            else if (alphabetIndex == 2) { lastColumn = "C"; }
+            else if (alphabetIndex == 3) { lastColumn = "D"; }
+            else if (alphabetIndex == 4) { lastColumn = "E"; }
+            else if (alphabetIndex == 5) { lastColumn = "F"; }
+            else if (alphabetIndex == 6) { lastColumn = "G"; }
+            else if (alphabetIndex == 7) { lastColumn = "H"; }
+            else if (alphabetIndex == 8) { lastColumn = "I"; }
 
-            return getAlphabet;
+            return lastColumn;
         }
 
         /// <summary>
@@ -189,9 +189,9 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         /// 2, the loop stops at 6 and the result is 6 - 2 - 1 = 3. If row i is already empty, the
         /// result is -1.
         /// </summary>
-        private int GetNullRows(ref xcel.Worksheet sheet, int i, string clm)
+        private int GetNullRows(ref Excel.Worksheet sheet, int i, string clm)
         {
-            xcel.Range range = sheet.get_Range(clm + i);
+            Excel.Range range = sheet.get_Range(clm + i);
             int n = i;
             // Each Range is a COM object, so it is released before the variable is pointed at the
             // next cell. This includes the final empty cell, which is released after the loop.
@@ -694,17 +694,17 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         {
             for (int i = 0; i < LicArr.GetUpperBound(0); i++)
             {
-                string tempValue1 = LicArr[i, 0];
-                decimal tempValue2 = decimal.Parse(LicArr[i, 1]);
-                string tempValue3 = LicArr[i + 1, 0];
-                decimal tempValue4 = decimal.Parse(LicArr[i + 1, 1]);
-                if (tempValue2 < tempValue4)
+                string upperName = LicArr[i, 0];
+                decimal upperHours = decimal.Parse(LicArr[i, 1]);
+                string lowerName = LicArr[i + 1, 0];
+                decimal lowerHours = decimal.Parse(LicArr[i + 1, 1]);
+                if (upperHours < lowerHours)
                 {
-                    LicArr[i, 0] = tempValue3;
-                    LicArr[i, 1] = tempValue4.ToString();
+                    LicArr[i, 0] = lowerName;
+                    LicArr[i, 1] = lowerHours.ToString();
 
-                    LicArr[i + 1, 0] = tempValue1;
-                    LicArr[i + 1, 1] = tempValue2.ToString();
+                    LicArr[i + 1, 0] = upperName;
+                    LicArr[i + 1, 1] = upperHours.ToString();
                     i = -1;
                 }
             }
@@ -715,7 +715,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
         /// percentages. Returns a row number for the caller to pass back in as nRow when writing
         /// the next block.
         /// </summary>
-        private int WriteRank(ref xcel.Worksheet sheet, string[,] LicList, int nRow, string Name)
+        private int WriteRank(ref Excel.Worksheet sheet, string[,] LicList, int nRow, string Name)
         {
             // Every block starts two rows below the row it is given, which leaves a gap between
             // blocks; the caller starts at -2, so the first header is row 1 and a later block
@@ -726,12 +726,12 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             // Sets how many entries are listed individually. Entries beyond this are grouped into
             // one "etc" row. With a rank of 0, only the "etc" row is written, showing the full
             // total and 0 as the percentage.
-            int setcounter = (int)this.numRank.Value;
-            decimal totalRatio;
-            totalRatio = 0;
+            int rankCount = (int)this.numRank.Value;
+            decimal total;
+            total = 0;
 
             //Excel操作用のオブジェクトを作る
-            xcel.Range celRange = sheet.Cells;
+            Excel.Range celRange = sheet.Cells;
 
             celRange[nRow + 1, 1] = Properties.Resources.sheet5_Cell1;
             celRange[nRow + 1, 2] = Properties.Resources.sheet5_Cell2;
@@ -742,7 +742,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             // it.
             while (i <= LicList.GetUpperBound(0))
             {
-                totalRatio = decimal.Parse(LicList[i, 1]) + totalRatio;
+                total = decimal.Parse(LicList[i, 1]) + total;
                 i++;
             }
 
@@ -758,11 +758,11 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             {
                 // The "etc" row gets the counts not listed above it, and 100 minus the percentages
                 // already written. This means the column sums to 100 even after rounding.
-                if (i >= setcounter)
+                if (i >= rankCount)
                 {
                     celRange[nRow + i + 2, 1] = Properties.Resources.sheet5_Cell5;
                     celRange[nRow + i + 2, 2] = "etc";
-                    celRange[nRow + i + 2, 3] = totalRatio - topListnum;
+                    celRange[nRow + i + 2, 3] = total - topListnum;
 
                     if (ratiosum > 0)
                         celRange[nRow + i + 2, 4] = new decimal(100) - ratiosum;
@@ -782,9 +782,9 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                 // zero. For example, 1 of 3 gives 33.3 and 1 of 8 gives 12.5. If the total is 0,
                 // the raw count (0) is written instead.
                 ratio = decimal.Parse(LicList[i, 1]);
-                if (totalRatio > 0)
+                if (total > 0)
                 {
-                    ratio = (ratio / totalRatio) * new decimal(100);
+                    ratio = (ratio / total) * new decimal(100);
                     ratio = Math.Round(ratio, 1, MidpointRounding.AwayFromZero);
                 }
 
@@ -794,7 +794,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
 
                 // Once the rounded percentages reach 100 and every count is listed, any rows still
                 // left are all zero-count, so writing stops without an "etc" row.
-                if (ratiosum >= new decimal(100) && topListnum >= totalRatio)
+                if (ratiosum >= new decimal(100) && topListnum >= total)
                 {
                     nRow += 1;
                     break;

@@ -313,7 +313,6 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
 
             // Workbooks must exist before the passes below, because each family is processed only
             // when its output path was set while creating them.
-            ret = false;
             // Excel出力
             ret = this.outExcelMain();
             if (!ret)
@@ -516,7 +515,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
                             // "d,10:00:00,IN:,feature,user,host,".
                             string replaceWord2 = line.Substring(0, line.IndexOf(" (lmgrd) FLEXnet Licensing", StringComparison.CurrentCultureIgnoreCase));
                             replaceWord2 = replaceWord2 + "," + replaceWord;
-                            outlist.Insert(j, replaceWord2.ToString());
+                            outlist.Insert(j, replaceWord2);
                             break;
                         }
                     }
@@ -785,14 +784,14 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
 
             // ライセンス情報取得
             bool flg = false;
-            string selineence = string.Empty;
+            string feature = string.Empty;
             // The feature is the one the line quotes, so a longer name is not taken for a
             // shorter one it starts with.
             foreach (string s in this.licenseList)
             {
                 if (line.Contains("\"" + s + "\""))
                 {
-                    selineence = s;
+                    feature = s;
                     sbresultString.Append(s + ",");
                     flg = true;
                     break;
@@ -823,12 +822,12 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
             }
             else
             {
-                start = line.LastIndexOf(selineence);
+                start = line.LastIndexOf(feature);
                 if (start == -1)
                 {
                     return false;
                 }
-                start = start + selineence.Length + 1;
+                start = start + feature.Length + 1;
             }
 
             last = line.LastIndexOf("@");

@@ -4,7 +4,7 @@ namespace BRIVIMEX.ES.SWAT.LicenseCounter
 {
     partial class MainForm
     {
-        // The control fields, components and Dispose are declared in MainForm.cs and MainForm.7.cs.
+        // The control fields, components and Dispose are declared in MainForm.cs and MainForm.DateTimeChecks.cs.
 
         #region Windows フォーム デザイナーで生成されたコード
 

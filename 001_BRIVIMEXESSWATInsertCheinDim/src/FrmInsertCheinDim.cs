@@ -134,9 +134,6 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
                 this.Coordinates = pCoordinates;
                 this.SwDisplayDimension = pSwDisplayDimension;
             }
-            #region DimensionInfo
-
-            #endregion
             #endregion constructor
         }
         #endregion
@@ -266,9 +263,8 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
         /// <returns>配置先ビュー上座標情報</returns>
         private double[] GetViewPosition()
         {
-            // The cast needs swModel to be a drawing. With no active view the origin is returned,
-            // so sketch items get no view offset.
-            SldWorks.View activeView = ((SldWorks.DrawingDoc)swModel).ActiveDrawingView;
+            // With no active view the origin is returned, so sketch items get no view offset.
+            SldWorks.View activeView = swDraw.ActiveDrawingView;
             if (activeView != null)
                 return (double[])(activeView.Position);
             else
@@ -296,7 +292,7 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
         private bool DeSelectAllObject()
         {
             // Mark -1 counts and deselects selections made under any mark.
-            int selectMark = (-1);
+            int selectMark = -1;
 
             int objCount = this.swSelMgr.GetSelectedObjectCount2(selectMark);
 
@@ -392,7 +388,7 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
 
             object filters = swApp.GetSelectionFilters();
             // The application returns DBNull when no filters are set.
-            if ((filters) == DBNull.Value)
+            if (filters == DBNull.Value)
             {
                 restoreSelectionFilters = selectionFiltersNothing;
             }
@@ -444,7 +440,7 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
                 // The selection is cleared so that EditDelete removes only the dimension selected
                 // by name.
                 DeSelectAllObject();
-                ((SldWorks.ModelDocExtension)swModel.Extension).SelectByID2(info.SwDisplayDimension.GetNameForSelection(), "DIMENSION", 0, 0, 0, false, 0, null, (int)SwConst.swSelectOption_e.swSelectOptionDefault);
+                swModel.Extension.SelectByID2(info.SwDisplayDimension.GetNameForSelection(), "DIMENSION", 0, 0, 0, false, 0, null, (int)SwConst.swSelectOption_e.swSelectOptionDefault);
                 swModel.EditDelete();
 
                 // Removed after the delete so the list keeps matching the drawing.
@@ -527,7 +523,7 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
         /// </summary>
         private int swDraw_NewSelectionNotify()
         {
-            int selectMark = (-1);
+            int selectMark = -1;
             int index = swSelMgr.GetSelectedObjectCount2(selectMark);
             if (index < 1)
             {

@@ -72,13 +72,13 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
         {
             if (this.frmMain != null)
             {
-                this.frmMain.CommandFinished -= new CommandFinishedEventHandler(this.icd_CommandFinished);
+                this.frmMain.CommandFinished -= new CommandFinishedEventHandler(this.frmMain_CommandFinished);
                 this.frmMain = null;
             }
         }
         #endregion
         #region == イベントハンドラー(内部定義) ================
-        private void icd_CommandFinished(object sender, EventArgs e)
+        private void frmMain_CommandFinished(object sender, EventArgs e)
         {
             this.OnCommandFinished(e);
         }

@@ -14,7 +14,7 @@ namespace BRIVIMEX.ES.SWAT.InsertCheinDim
         {
             get
             {
-                return (IntPtr.Size.Equals(4)) ? true : false;
+                return IntPtr.Size.Equals(4);
             }
         }
     }

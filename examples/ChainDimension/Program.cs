@@ -25,7 +25,7 @@ static class Program
         swApp.ActiveDoc = drawing;
 
         Control ui = new Control();
-        IntPtr handle = ui.Handle;
+        _ = ui.Handle; // the window handle that BeginInvoke below needs
         InsertCheinDim command = new InsertCheinDim(swApp, "");
         command.CommandFinished += (s, e) =>
         {
